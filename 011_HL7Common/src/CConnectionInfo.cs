@@ -68,7 +68,7 @@ namespace HL7.Common {
       PracticeID = "0";
     }
     /// <summary>
-    /// Any interval type other than OncePerDay counts SendInterval as minutes; only OncePerHour
+    /// Any interval type other than OncePerDay counts SendInterval as minutes; only EveryXHours
     /// scales it. With LastTransmission at DateTime.MinValue the first check always returns true.
     /// </summary>
     public bool IsConnectionReadyToTransmit() {
@@ -76,7 +76,7 @@ namespace HL7.Common {
 
       if (SendIntervalType != eSendInterval.OncePerDay) {
         Double nSendInterval = (Double)SendInterval;
-        if (SendIntervalType == eSendInterval.OncePerHour) {
+        if (SendIntervalType == eSendInterval.EveryXHours) {
           nSendInterval = nSendInterval * 60;  // convert hours to minutes
         }
         DateTime NextSendTime = LastTransmission.AddMinutes(nSendInterval);

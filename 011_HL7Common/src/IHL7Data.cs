@@ -42,10 +42,10 @@ namespace HL7.Common
 
 	public enum eDatabaseType
 	{
-		eNone,
-		eAdvantage,
-		eSQL,
-		ePervasive
+		NoValue,
+		Advantage,
+		SQLServer,
+		Pervasive
 	}
 
 	public enum eHL7EventType 
