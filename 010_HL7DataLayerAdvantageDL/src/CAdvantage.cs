@@ -300,7 +300,7 @@ namespace HL7.DataLayer.AdvantageDL
 		public void GetS12Trigger(Int32 IntID, ref CTrigger trig)
 		{
 			ArrayList Triggers = new ArrayList();
-			GetTriggers(eTriggerStatus.all, Triggers);
+			GetTriggers(eTriggerStatus.All, Triggers);
 
 			foreach(CTrigger t in Triggers)
 			{
@@ -344,7 +344,7 @@ namespace HL7.DataLayer.AdvantageDL
 			SqlStr += " FROM [" + "HL7Trigger" + "] ";
 
 			//filters and ordering
-			if (Status != eTriggerStatus.all)
+			if (Status != eTriggerStatus.All)
 			{
 				// Status is stored as the enum's integer value, so changing enum values changes
 				// which rows match.
@@ -415,20 +415,20 @@ namespace HL7.DataLayer.AdvantageDL
 		}
 
 		/// <summary>
-		/// Marks only the oldest New S12 trigger for this appointment. Any later duplicates stay
-		/// New. LastProcessedDt is left unchanged because UpdateTrigger only writes it when already
+		/// Marks only the oldest Ready S12 trigger for this appointment. Any later duplicates stay
+		/// Ready. LastProcessedDt is left unchanged because UpdateTrigger only writes it when already
 		/// set.
 		/// </summary>
 		public void SetS12RepeatTriggerToProcessed(Int32 AptID)
 		{
 			ArrayList Triggers = new ArrayList();
-			GetTriggers(eTriggerStatus.New, Triggers);
+			GetTriggers(eTriggerStatus.Ready, Triggers);
 
 			foreach(CTrigger t in Triggers)
 			{
 				if (t.IntID == AptID && t.EventType == eHL7EventType.S12)
 				{
-					t.Status = eTriggerStatus.Processed;
+					t.Status = eTriggerStatus.ProcessedSucessfully;
 					UpdateTrigger(t);
 					break;
 				}
@@ -490,9 +490,9 @@ namespace HL7.DataLayer.AdvantageDL
 		{
 			string strSQL = "UPDATE [HL7Trigger] SET Status=" + (int) status;
 			
-			// Only the Processed status stamps LastProcessedDt. Other status changes keep the
+			// Only the ProcessedSucessfully status stamps LastProcessedDt. Other status changes keep the
 			// previous timestamp.
-			if (status == eTriggerStatus.Processed)
+			if (status == eTriggerStatus.ProcessedSucessfully)
 			{
 				strSQL += ", LastProcessedDt='" + Utils.AdvDTString(DateTime.Now) + "'";
 			}
@@ -623,7 +623,7 @@ namespace HL7.DataLayer.AdvantageDL
 			SQLSelect.Append("[" + "HL7Messages" + "] ");
 			SQLSelect.Append(" WHERE [Connection]='" + SqlText(ConnectionName) + "'");
 			// Status values above 1 count as failed. GetMessages uses the same threshold for
-			// eMessageStatus.failed.
+			// eMessageStatus.AllFailures.
 			SQLSelect.Append(" AND [Status]>1");
 
 			//set up the query
@@ -639,7 +639,7 @@ namespace HL7.DataLayer.AdvantageDL
 		public void GetFailedMessagesForConnection(string ConnectionName, eMessageDirection Direction, ArrayList Messages)
 		{
 			ArrayList AllMessages = new ArrayList();
-			GetMessages(eMessageStatus.failed, Direction, false, AllMessages);
+			GetMessages(eMessageStatus.AllFailures, Direction, false, AllMessages);
 
 			//only return the ones we want
 			foreach (CMessage m in AllMessages)
@@ -652,7 +652,7 @@ namespace HL7.DataLayer.AdvantageDL
 		}
 
 		//this grabs a LIST of all messages with the given status, direction
-		//and ignore flag.  failed gets every failed message.
+		//and ignore flag.  AllFailures gets every failed message.
 		public void GetMessages(eMessageStatus Status, eMessageDirection Direction, bool Ignore, ArrayList Messages)
 		{
 			AdsDataReader dr = null;
@@ -666,7 +666,7 @@ namespace HL7.DataLayer.AdvantageDL
 			SQLSelect.Append(" ON HL7Messages.MessageDataID=HL7MessageData.ID");
 
 			//filters and ordering
-			if (Status == eMessageStatus.failed)
+			if (Status == eMessageStatus.AllFailures)
 			{
 				SQLSelect.Append(" WHERE [" + "Status" + "]>" + 1);
 			}

@@ -652,7 +652,7 @@ namespace HL7.DataLayer.AdvantageDL
 					// Only the time of day is used later. The date part is never compared.
 					dtTime = new DateTime(2000, 1, 1, tsTime.Hours, tsTime.Minutes, 0);
 					dtStartDate = reader.GetDateTime(1);
-					dtEndDate = reader.GetDateTime(2);
+					dtEndDate = reader.IsDBNull(2) ? DateTime.MaxValue : reader.GetDateTime(2);
 				}
 				else
 				{
@@ -997,7 +997,7 @@ namespace HL7.DataLayer.AdvantageDL
 					// A null repeat date leaves the CMessage default in place.
 					if (! reader.IsDBNull(0))
 						sMsg.AptRepeatDate = reader.GetDateTime(0);
-					sMsg.MessageData = reader.GetString(1);
+					sMsg.CompressedMessageData = reader.GetString(1);
 					Messages.Add(sMsg);
 				}
 			}

@@ -76,7 +76,11 @@ namespace HL7.Common
 		Reprocess,
 		Ignored,
 		FailedToConvert,
-		Unknown
+		Unknown,
+		/// <summary>
+		/// Query-only value that fetches triggers of every status; it is never stored.
+		/// </summary>
+		All
 	}
 
 	public enum eHL7MessageType 
