@@ -104,18 +104,18 @@ namespace HL7.DataLayer.SqlServerDL
 				{
 					// load in all the patient details
 					Patient.PatientTblRow prow = Patientds.PatientTbl.NewPatientTblRow();
-					prow.PatientID	= dr.GetString((int)PatientColumns.LogicalID); 
-					prow.Last_Name = dr.GetString((int)PatientColumns.LastName);
-					prow.First_Name = dr.GetString((int)PatientColumns.FirstName); 
-					prow.Middle_Initial = dr.GetString((int)PatientColumns.MiddleInitial);
-					prow.Address_1 = dr.GetString((int)PatientColumns.Address1); 
-					prow.Address_2 = dr.GetString((int)PatientColumns.Address2);
+					prow.PatientID	= dr.GetString((int)PatientColumns.Chart_Number); 
+					prow.Last_Name = dr.GetString((int)PatientColumns.Last_Name);
+					prow.First_Name = dr.GetString((int)PatientColumns.First_Name); 
+					prow.Middle_Initial = dr.GetString((int)PatientColumns.Middle_Initial);
+					prow.Address_1 = dr.GetString((int)PatientColumns.Address_1); 
+					prow.Address_2 = dr.GetString((int)PatientColumns.Address_2);
 					prow.City = dr.GetString((int)PatientColumns.City); 
 					prow.State = dr.GetString((int)PatientColumns.State); 
-					prow.Zip_Code = dr.GetString((int)PatientColumns.ZipCode);
-					prow.Home_Phone = Utils.HL7PhoneNumber(dr.GetString((int)PatientColumns.HomeTelephone)); 
-					prow.Work_Phone = Utils.HL7PhoneNumber(dr.GetString((int)PatientColumns.WorkTelephone));
-					prow.Marital_Status = (int)eHL7MaritalStatus.Unknown;
+					prow.Zip_Code = dr.GetString((int)PatientColumns.Zip_Code);
+					prow.Home_Phone = Utils.HL7PhoneNumber(dr.GetString((int)PatientColumns.Home_Phone)); 
+					prow.Work_Phone = Utils.HL7PhoneNumber(dr.GetString((int)PatientColumns.Work_Phone));
+					prow.Marital_Status = (int)eMaritalStatus.Unknown;
 					// Death date is set fifty years past the current time, not left empty.
 					prow.Death_Date = DateTime.Now.AddYears(50); 
 
@@ -123,9 +123,9 @@ namespace HL7.DataLayer.SqlServerDL
 					if (RootInfoOnly == false)
 					{
 						// birthdate
-						if (!dr.IsDBNull((int)PatientColumns.BirthDate))
+						if (!dr.IsDBNull((int)PatientColumns.Birth_Date))
 						{ 
-							prow.Birth_Date = dr.GetDateTime((int)PatientColumns.BirthDate); 
+							prow.Birth_Date = dr.GetDateTime((int)PatientColumns.Birth_Date); 
 						}
 						else
 						{
@@ -133,30 +133,30 @@ namespace HL7.DataLayer.SqlServerDL
 						}
 
 						// sex
-						int iSex = dr.GetInt32((int)PatientColumns.Gender);
+						int iSex = dr.GetInt32((int)PatientColumns.Sex);
 						
 						// Gender 0 maps to M, 1 to F, anything else to U.
 						if(iSex == 0) prow.Sex = "M";
 						else if(iSex == 1) prow.Sex = "F"; 
 						else prow.Sex = "U";
 
-						prow.Social_Security = dr.GetString((int)PatientColumns.SocialSecurityNo); 
-						prow.Patient_Code = dr.GetString((int)PatientColumns.PatientCode); 
-						prow.Attending_Provider = dr.GetString((int)PatientColumns.AttendingProvider);
-						prow.Referring_Provider = dr.GetString((int)PatientColumns.ReferringProvider);
-						prow.Primary_Insurance = dr.GetString((int)PatientColumns.PrimaryInsurance); 
-						prow.Secondary_Insurance= dr.GetString((int)PatientColumns.SecondaryInsurance); 
-						prow.Tertiary_Insurance = dr.GetString((int)PatientColumns.TertiaryInsurance);
+						prow.Social_Security = dr.GetString((int)PatientColumns.Social_Security); 
+						prow.Patient_Code = dr.GetString((int)PatientColumns.Patient_Code); 
+						prow.Attending_Provider = dr.GetString((int)PatientColumns.Provider_Code);
+						prow.Referring_Provider = dr.GetString((int)PatientColumns.Ref_Physician_Code);
+						prow.Primary_Insurance = dr.GetString((int)PatientColumns.Primary_Code); 
+						prow.Secondary_Insurance= dr.GetString((int)PatientColumns.Secondary_Code); 
+						prow.Tertiary_Insurance = dr.GetString((int)PatientColumns.Tertiary_Code);
 
-						PrimAuthCode = dr.GetString((int)PatientColumns.AuthCodePrimary);
-						SecondAuthCode = dr.GetString((int)PatientColumns.AuthCodeSecondary);
-						TertAuthCode = dr.GetString((int)PatientColumns.AuthCodeTertiary);
-						InsurancePolicyNo1 = dr.GetString((int)PatientColumns.InsurancePolicyNo1);
-						InsurancePolicyNo2 = dr.GetString((int)PatientColumns.InsurancePolicyNo2);
-						InsurancePolicyNo3 = dr.GetString((int)PatientColumns.InsurancePolicyNo3);
-						PlanIDPri = dr.GetString((int)PatientColumns.PlanIDPrimary);
-						PlanIDSec = dr.GetString((int)PatientColumns.PlanIDSecondary);
-						PlanIDTer = dr.GetString((int)PatientColumns.PlanIDTertiary);
+						PrimAuthCode = dr.GetString((int)PatientColumns.Primary_Auth);
+						SecondAuthCode = dr.GetString((int)PatientColumns.Secondary_Auth);
+						TertAuthCode = dr.GetString((int)PatientColumns.Tertiary_Auth);
+						InsurancePolicyNo1 = dr.GetString((int)PatientColumns.Primary_Policy);
+						InsurancePolicyNo2 = dr.GetString((int)PatientColumns.Secondary_Policy);
+						InsurancePolicyNo3 = dr.GetString((int)PatientColumns.Tertiary_Policy);
+						PlanIDPri = dr.GetString((int)PatientColumns.Primary_ID);
+						PlanIDSec = dr.GetString((int)PatientColumns.Secondary_ID);
+						PlanIDTer = dr.GetString((int)PatientColumns.Tertiary_ID);
 
 						// clear out any duplicate insurance references
 						if (prow.Primary_Insurance == prow.Secondary_Insurance)
@@ -172,14 +172,14 @@ namespace HL7.DataLayer.SqlServerDL
 							prow.Tertiary_Insurance = "";
 						}
 
-						iGuar = dr.GetInt32((int)PatientColumns.ResponsibleParty);
+						iGuar = dr.GetInt32((int)PatientColumns.Responsible_Is);
 						// A ResponsibleParty value other than 0, 1 or 2 leaves the guarantor
 						// empty, and the guarantor lookup then fails and is logged.
 						switch(iGuar)
 						{
-							case 0: GuarantorID = dr.GetString((int)PatientColumns.LogicalID); break;
-							case 1: GuarantorID = dr.GetString((int)PatientColumns.GuarantorPrimary); break;
-							case 2: GuarantorID = dr.GetString((int)PatientColumns.GuarantorSecondary); break;
+							case 0: GuarantorID = dr.GetString((int)PatientColumns.Chart_Number); break;
+							case 1: GuarantorID = dr.GetString((int)PatientColumns.Responsible_Party_1_Patient); break;
+							case 2: GuarantorID = dr.GetString((int)PatientColumns.Responsible_Party_1_Guarantor); break;
 						}
 						prow.Guarantor = GuarantorID;
 
@@ -366,13 +366,13 @@ namespace HL7.DataLayer.SqlServerDL
 				if(dr.Read())
 				{
 					// load inthe authorization information
-					if (!dr.IsDBNull((int)AuthorizationColumns.PlanEffectiveDate))
+					if (!dr.IsDBNull((int)AuthorizationColumns.Start_Date))
 					{
-						irow.Plan_Effective_Date = dr.GetDateTime((int)AuthorizationColumns.PlanEffectiveDate);
+						irow.Plan_Effective_Date = dr.GetDateTime((int)AuthorizationColumns.Start_Date);
 					}
-					if (!dr.IsDBNull((int)AuthorizationColumns.PlanExpirationDate))
+					if (!dr.IsDBNull((int)AuthorizationColumns.Expiration_Date))
 					{
-						irow.Plan_Expiration_Date = dr.GetDateTime((int)AuthorizationColumns.PlanExpirationDate);
+						irow.Plan_Expiration_Date = dr.GetDateTime((int)AuthorizationColumns.Expiration_Date);
 					}
 				}
 				else
@@ -421,12 +421,12 @@ namespace HL7.DataLayer.SqlServerDL
 				{
 					// load inthe insurance information
 					irow.Name = dr.GetString((int)InsuranceColumns.Name);
-					irow.Address_1 = dr.GetString((int)InsuranceColumns.Address1); 
-					irow.Address_2 = dr.GetString((int)InsuranceColumns.Address2);
+					irow.Address_1 = dr.GetString((int)InsuranceColumns.Address_1); 
+					irow.Address_2 = dr.GetString((int)InsuranceColumns.Address_2);
 					irow.City = dr.GetString((int)InsuranceColumns.City); 
 					irow.State = dr.GetString((int)InsuranceColumns.State); 
-					irow.Zip_Code = dr.GetString((int)InsuranceColumns.ZipCode);
-					irow.Phone = Utils.HL7PhoneNumber(dr.GetString((int)InsuranceColumns.Telephone)); 
+					irow.Zip_Code = dr.GetString((int)InsuranceColumns.Zip_Code);
+					irow.Phone = Utils.HL7PhoneNumber(dr.GetString((int)InsuranceColumns.Phone)); 
 
 					// insured person details
 					irow.Contact = ""; 
@@ -627,16 +627,16 @@ namespace HL7.DataLayer.SqlServerDL
 				if(dr.Read())
 				{
 					// load in the Guarantor details
-					grow.Last_Name = dr.GetString((int)GuarantorColumns.LastName);
-					grow.First_Name = dr.GetString((int)GuarantorColumns.FirstName);
-					grow.Middle_Initial = dr.GetString((int)GuarantorColumns.MI);
-					grow.Address_1 = dr.GetString((int)GuarantorColumns.Address1);
-					grow.Address_2 = dr.GetString((int)GuarantorColumns.Address2);
+					grow.Last_Name = dr.GetString((int)GuarantorColumns.Last_Name);
+					grow.First_Name = dr.GetString((int)GuarantorColumns.First_Name);
+					grow.Middle_Initial = dr.GetString((int)GuarantorColumns.Middle_Initial);
+					grow.Address_1 = dr.GetString((int)GuarantorColumns.Address_1);
+					grow.Address_2 = dr.GetString((int)GuarantorColumns.Address_2);
 					grow.City = dr.GetString((int)GuarantorColumns.City);
 					grow.State = dr.GetString((int)GuarantorColumns.State);
-					grow.Zip_Code = dr.GetString((int)GuarantorColumns.ZipCode);
-					grow.Home_Phone = Utils.HL7PhoneNumber(dr.GetString((int)GuarantorColumns.HomeTelephone));
-					grow.Work_Phone = Utils.HL7PhoneNumber(dr.GetString((int)GuarantorColumns.WorkTelephone));
+					grow.Zip_Code = dr.GetString((int)GuarantorColumns.Zip_Code);
+					grow.Home_Phone = Utils.HL7PhoneNumber(dr.GetString((int)GuarantorColumns.Home_Phone));
+					grow.Work_Phone = Utils.HL7PhoneNumber(dr.GetString((int)GuarantorColumns.Work_Phone));
 				}
 				else
 				{

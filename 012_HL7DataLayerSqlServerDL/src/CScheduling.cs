@@ -705,7 +705,7 @@ namespace HL7.DataLayer.SqlServerDL
 					{
 						M.AptRepeatDate = reader.GetDateTime(0);
 					}
-					M.MessageData = reader.GetString(1);
+					M.CompressedMessageData = reader.GetString(1);
 					Messages.Add( M );
 				}
 			}

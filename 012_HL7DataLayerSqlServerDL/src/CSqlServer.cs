@@ -405,7 +405,7 @@ namespace HL7.DataLayer.SqlServerDL
 				{
 					DSHL7.HL7TriggerRow Row = (DSHL7.HL7TriggerRow)HL7ds.HL7Trigger.Rows[0];
 					Row.Status = (int)status;
-					if (status == eTriggerStatus.eHL7Processed)
+					if (status == eTriggerStatus.ProcessedSucessfully)
 					{
 						Row.LastProcessedDt = DateTime.Now;
 					}
@@ -426,13 +426,13 @@ namespace HL7.DataLayer.SqlServerDL
 		public void SetS12RepeatTriggerToProcessed(int AptID)
 		{
 			System.Collections.ArrayList alTriggers = new System.Collections.ArrayList();
-			GetTriggers(eTriggerStatus.eHL7UnProcessed, alTriggers);
+			GetTriggers(eTriggerStatus.Ready, alTriggers);
 
 			foreach (CTrigger trig in alTriggers)
 			{
-				if (trig.IntID == AptID && trig.EventType == eHL7EventType.eService12)
+				if (trig.IntID == AptID && trig.EventType == eHL7EventType.S12)
 				{
-					trig.Status = eTriggerStatus.eHL7Processed;
+					trig.Status = eTriggerStatus.ProcessedSucessfully;
 					UpdateTrigger(trig);
 					break;
 				}
@@ -446,11 +446,11 @@ namespace HL7.DataLayer.SqlServerDL
 		public void GetS12Trigger(int IntID, ref CTrigger trig)
 		{
 			System.Collections.ArrayList alTriggers = new System.Collections.ArrayList();
-			GetTriggers(eTriggerStatus.eHL7UnProcessed, alTriggers);
+			GetTriggers(eTriggerStatus.Ready, alTriggers);
 
 			foreach (CTrigger t in alTriggers)
 			{
-				if (t.IntID == IntID && t.EventType == eHL7EventType.eService12)
+				if (t.IntID == IntID && t.EventType == eHL7EventType.S12)
 				{
 					trig = t;
 					break;
@@ -571,7 +571,7 @@ namespace HL7.DataLayer.SqlServerDL
 		public void GetFailedMessagesForConnection(string ConnectionName, eMessageDirection Direction, System.Collections.ArrayList Messages)
 		{
 			System.Collections.ArrayList alMsgs = new System.Collections.ArrayList();
-			GetMessages(eMessageStatus.eAllFailed, Direction, false, alMsgs);
+			GetMessages(eMessageStatus.AllFailures, Direction, false, alMsgs);
 			
 			foreach (CMessage msg in alMsgs)
 			{
@@ -583,25 +583,18 @@ namespace HL7.DataLayer.SqlServerDL
 		}
 
 		/// <summary>
-		/// eAllFailed expands into nine separate status queries filling one dataset. Rows are
-		/// grouped by status in the order listed. Messages is appended to, not cleared.
+		/// AllFailures expands into one query per failure status, filling one dataset. Rows are
+		/// grouped by status in the enum's order. Messages is appended to, not cleared.
 		/// </summary>
 		public void GetMessages(eMessageStatus Status, eMessageDirection Direction, bool Ignore, System.Collections.ArrayList Messages)
 		{
             
 			DSHL7 HL7ds = new DSHL7();
 
-			if (Status == eMessageStatus.eAllFailed)
+			if (Status == eMessageStatus.AllFailures)
 			{
-				GetSqlMessages(eMessageStatus.eMsgNotPostable, Direction, Ignore, HL7ds);
-				GetSqlMessages(eMessageStatus.eMsgNotValidated, Direction, Ignore, HL7ds);
-				GetSqlMessages(eMessageStatus.eFailedToConvert, Direction, Ignore, HL7ds);
-				GetSqlMessages(eMessageStatus.eFailedToRetrieveMessageData, Direction, Ignore, HL7ds);
-				GetSqlMessages(eMessageStatus.eFailedToSendMessage, Direction, Ignore, HL7ds);
-				GetSqlMessages(eMessageStatus.eFailedToUpdate, Direction, Ignore, HL7ds);
-				GetSqlMessages(eMessageStatus.eFailedToPost, Direction, Ignore, HL7ds);
-				GetSqlMessages(eMessageStatus.eFailedToUpdateAppt, Direction, Ignore, HL7ds);
-				GetSqlMessages(eMessageStatus.eFailedToXfer, Direction, Ignore, HL7ds);
+				for (eMessageStatus failure = eMessageStatus.FailedToValidate; failure < eMessageStatus.AllFailures; failure++)
+					GetSqlMessages(failure, Direction, Ignore, HL7ds);
 			}
 			else
 			{
