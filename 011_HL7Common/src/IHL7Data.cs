@@ -138,7 +138,13 @@ namespace HL7.Common
 		MDAware,
 		PracticePartner,
 		Medtuity,
-		Generic
+		Generic,
+		IdxDvc,
+		CorePractice,
+		SoftDental,
+		Dentrix,
+		Eaglesoft,
+		FileDataTransfer
 	}
 
 	public enum eConnectionStatus

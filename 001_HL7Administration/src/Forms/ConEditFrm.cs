@@ -51,7 +51,7 @@ namespace HL7.Administration.Forms
 		private int m_ConnectionID;
 		//Track this so we can prevent the event handlers from firing during initialization.
 		private bool EventHandlersEnabled;
-		private HL7.Administration.Forms.ConnectionDS.ConnectionTblRow ConnectionRow;
+		private HL7.Administration.ConnectionDS.ConnectionTblRow ConnectionRow;
 
 		public ConEditFrm()
 		{
@@ -534,9 +534,9 @@ namespace HL7.Administration.Forms
 			{
 				// This changes the shared dataset before the user does anything. Done saves the
 				// forced value, and Cancel discards it along with the other edits.
-				if (ConnectionRow.TransportType != (int)HL7.Common.eTransportType.MSMQ)
+				if (ConnectionRow.TransportType != (int)HL7.Common.eTransportType.TCP)
 				{
-					ConnectionRow.TransportType = (int)HL7.Common.eTransportType.MSMQ;
+					ConnectionRow.TransportType = (int)HL7.Common.eTransportType.TCP;
 				}
 
 				// These target systems use one fixed transport, so the user cannot pick another.
@@ -711,8 +711,8 @@ namespace HL7.Administration.Forms
 				return;
 			}
 
-			HL7.Administration.Forms.CStateManager sm = 
-				HL7.Administration.Forms.CStateManager.GetStateMgr();
+			HL7.Administration.CStateManager sm = 
+				HL7.Administration.CStateManager.GetStateMgr();
 			
 			// Once accepted, these edits can no longer be rolled back by a later RejectChanges.
 			sm.dsConnections.AcceptChanges();
@@ -726,7 +726,7 @@ namespace HL7.Administration.Forms
 				return;
 			}
 
-			HL7.Administration.Forms.CStateManager sm = HL7.Administration.Forms.
+			HL7.Administration.CStateManager sm = HL7.Administration.
 				CStateManager.GetStateMgr();
 			
 			if (sm.dsConnections.HasChanges())
@@ -736,7 +736,7 @@ namespace HL7.Administration.Forms
 				sm.dsConnections.RejectChanges();
 			}
 
-			HL7.Administration.Forms.CFormManager fm = HL7.Administration.Forms.
+			HL7.Administration.CFormManager fm = HL7.Administration.
 				CFormManager.GetFormMgr();
 			fm.SetHostPanelContent(fm.m_ConnectionsFrm);
 		}
@@ -752,7 +752,7 @@ namespace HL7.Administration.Forms
 			// finished.
 			ApplyBtn_Click(sender, e);
 		
-			HL7.Administration.Forms.CFormManager fm = HL7.Administration.Forms.
+			HL7.Administration.CFormManager fm = HL7.Administration.
 				CFormManager.GetFormMgr();
 			fm.SetHostPanelContent(fm.m_ConnectionsFrm);
 		}
@@ -870,14 +870,14 @@ namespace HL7.Administration.Forms
 				return;
 			}
 
-			HL7.Administration.Forms.ConnectionDS dsConn = HL7.Administration.Forms.CStateManager.GetStateMgr().dsConnections;
+			HL7.Administration.ConnectionDS dsConn = HL7.Administration.CStateManager.GetStateMgr().dsConnections;
 			CheckBox DayOfWeekCb = sender as CheckBox;
 
 
 			//If it's checked it's because the user checked it.
 			if (DayOfWeekCb.Checked)
 			{
-				HL7.Administration.Forms.ConnectionDS.SendDaysTblRow SendDayRow = dsConn.SendDaysTbl.NewSendDaysTblRow();
+				HL7.Administration.ConnectionDS.SendDaysTblRow SendDayRow = dsConn.SendDaysTbl.NewSendDaysTblRow();
 				// The checkbox caption is stored as the day code, so "Mon" becomes "MON". This
 				// matches the codes InitializeDaysOfWeekChecks looks for, so renaming a caption
 				// changes the saved value.
@@ -889,7 +889,7 @@ namespace HL7.Administration.Forms
 			else
 			{
 				//It was unchecked, remove the send day from the data row
-				foreach (HL7.Administration.Forms.ConnectionDS.SendDaysTblRow SendDayRow in 
+				foreach (HL7.Administration.ConnectionDS.SendDaysTblRow SendDayRow in 
 					ConnectionRow.GetSendDaysTblRows())
 				{
 					// Only the first matching row is deleted, and the comparison is
@@ -945,11 +945,11 @@ namespace HL7.Administration.Forms
 
 		private void AdjustMessageTypesToSend(bool Checked, string mType)
 		{
-			HL7.Administration.Forms.ConnectionDS dsConn = HL7.Administration.Forms.CStateManager.GetStateMgr().dsConnections;
+			HL7.Administration.ConnectionDS dsConn = HL7.Administration.CStateManager.GetStateMgr().dsConnections;
 
 			if (Checked)
 			{
-				HL7.Administration.Forms.ConnectionDS.SendMsgsTblRow r = dsConn.SendMsgsTbl.NewSendMsgsTblRow();
+				HL7.Administration.ConnectionDS.SendMsgsTblRow r = dsConn.SendMsgsTbl.NewSendMsgsTblRow();
 				r.MessageType = mType;
 				r.ConnectionID = m_ConnectionID;
 				dsConn.SendMsgsTbl.AddSendMsgsTblRow(r);
@@ -957,7 +957,7 @@ namespace HL7.Administration.Forms
 
 			else
 			{
-				foreach (HL7.Administration.Forms.ConnectionDS.SendMsgsTblRow SendMsgRow in ConnectionRow.GetSendMsgsTblRows())
+				foreach (HL7.Administration.ConnectionDS.SendMsgsTblRow SendMsgRow in ConnectionRow.GetSendMsgsTblRows())
 				{
 					// mType is always passed in upper case, so only the stored side needs ToUpper.
 					// Only the first match is deleted.
@@ -998,7 +998,7 @@ namespace HL7.Administration.Forms
 
 		private void ConfigureLnk_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			HL7.Administration.Forms.CFormManager fm = HL7.Administration.Forms.
+			HL7.Administration.CFormManager fm = HL7.Administration.
 				CFormManager.GetFormMgr();  
 
 			//If Using protocol TCP, then pull up the TCP configuration form.
@@ -1046,11 +1046,11 @@ namespace HL7.Administration.Forms
 
 		private void AdjustMessageTypesToReceive(bool Checked, string mType)
 		{
-			HL7.Administration.Forms.ConnectionDS dsConn = HL7.Administration.Forms.CStateManager.GetStateMgr().dsConnections;
+			HL7.Administration.ConnectionDS dsConn = HL7.Administration.CStateManager.GetStateMgr().dsConnections;
 
 			if (Checked)
 			{
-				HL7.Administration.Forms.ConnectionDS.RcvMsgsTblRow r = dsConn.RcvMsgsTbl.NewRcvMsgsTblRow();
+				HL7.Administration.ConnectionDS.RcvMsgsTblRow r = dsConn.RcvMsgsTbl.NewRcvMsgsTblRow();
 				r.MessageType = mType;
 				r.ConnectionID = m_ConnectionID;
 				dsConn.RcvMsgsTbl.AddRcvMsgsTblRow(r);
@@ -1058,7 +1058,7 @@ namespace HL7.Administration.Forms
 
 			else
 			{
-				foreach (HL7.Administration.Forms.ConnectionDS.RcvMsgsTblRow RcvMsgRow in ConnectionRow.GetRcvMsgsTblRows())
+				foreach (HL7.Administration.ConnectionDS.RcvMsgsTblRow RcvMsgRow in ConnectionRow.GetRcvMsgsTblRows())
 				{
 					// Same rule as the send list: mType is passed in upper case, and only the
 					// first matching row is removed.

@@ -149,7 +149,7 @@ namespace HL7.Administration.Forms
                     if (isreg == false)
                     {
                         CStateManager mgr = CStateManager.GetStateMgr();
-                        mgr.SetConnectionEnable(cid, eConnectionStatus.IS_NOT_REGISTERED);
+                        mgr.SetConnectionEnable(cid, eConnectionStatus.Unregistered);
                     }
                 }
             }
@@ -172,13 +172,13 @@ namespace HL7.Administration.Forms
                 // default.
                 switch (status)
                 {
-                    case eConnectionStatus.ENABLED:
+                    case eConnectionStatus.Enabled:
                         connbar.SetEnable(ConnectionBar.EnableStatus.isEnabled);
                         break;
-                    case eConnectionStatus.DISABLED:
+                    case eConnectionStatus.Disabled:
                         connbar.SetEnable(ConnectionBar.EnableStatus.isDisabled);
                         break;
-                    case eConnectionStatus.IS_NOT_REGISTERED:
+                    case eConnectionStatus.Unregistered:
                         connbar.SetEnable(ConnectionBar.EnableStatus.isNotRegistered);
                         break;
                     default:
@@ -240,7 +240,7 @@ namespace HL7.Administration.Forms
                 eRegistrationCount regresult = conreg.CheckRegistrationLimit();
                 if (regresult == eRegistrationCount.IS_REGISTERED)
                 {
-                    CStateManager.GetStateMgr().SetConnectionEnable(ConnectionID, eConnectionStatus.ENABLED);
+                    CStateManager.GetStateMgr().SetConnectionEnable(ConnectionID, eConnectionStatus.Enabled);
                     result = true;
                 }
                 else if (regresult == eRegistrationCount.AT_MAXIMUM)
@@ -263,7 +263,7 @@ namespace HL7.Administration.Forms
             string outboundCatalog = state.Connection;
             result = reg.Invoke(ts, outboundCatalog);
             if (result)
-                CStateManager.GetStateMgr().SetConnectionEnable(ConnectionID, eConnectionStatus.ENABLED);
+                CStateManager.GetStateMgr().SetConnectionEnable(ConnectionID, eConnectionStatus.Enabled);
             #endregion
             return result;
         }
@@ -273,8 +273,8 @@ namespace HL7.Administration.Forms
         /// </summary>
         private void EnableConnectionEvent(int ConnectionID, bool Enable)
         {
-            if (Enable) CStateManager.GetStateMgr().SetConnectionEnable(ConnectionID, eConnectionStatus.ENABLED);
-            else CStateManager.GetStateMgr().SetConnectionEnable(ConnectionID, eConnectionStatus.DISABLED);
+            if (Enable) CStateManager.GetStateMgr().SetConnectionEnable(ConnectionID, eConnectionStatus.Enabled);
+            else CStateManager.GetStateMgr().SetConnectionEnable(ConnectionID, eConnectionStatus.Disabled);
         }
 
         private void ManageErrorEvent(int ConnectionID)

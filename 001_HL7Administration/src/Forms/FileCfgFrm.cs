@@ -263,13 +263,13 @@ namespace HL7.Administration.Forms
 			this.OverwriteFileCb.Checked = this.ConnectionRow.FileOverwrite;
 
 			// Any qualifier other than None turns the additional naming options on.
-			if( this.ConnectionRow.FileNameQualifier == (int)eFileQualifier.None )
+			if( this.ConnectionRow.FileNameQualifier == (int)eFileNameQualifier.None )
 				this.EnableAdditNamingCb.Checked = false;
 			else
 				this.EnableAdditNamingCb.Checked = true;
 
-			this.SequenceRb.Checked = this.ConnectionRow.FileNameQualifier == (int)eFileQualifier.Sequence;
-			this.RandomRb.Checked = this.ConnectionRow.FileNameQualifier == (int)eFileQualifier.Random;
+			this.SequenceRb.Checked = this.ConnectionRow.FileNameQualifier == (int)eFileNameQualifier.Sequence;
+			this.RandomRb.Checked = this.ConnectionRow.FileNameQualifier == (int)eFileNameQualifier.Random;
 			// DateTime is the fallback. When the qualifier is None, DateTime is preselected in
 			// case the options are turned on later.
 			this.DateTimeRb.Checked = !this.SequenceRb.Checked && !this.RandomRb.Checked;
@@ -292,14 +292,14 @@ namespace HL7.Administration.Forms
 			if( EnableAdditNamingCb.Checked )
 			{
 				if( this.SequenceRb.Checked )
-					ConnectionRow.FileNameQualifier = (int)eFileQualifier.Sequence;
+					ConnectionRow.FileNameQualifier = (int)eFileNameQualifier.Sequence;
 				else if( this.RandomRb.Checked )
-					ConnectionRow.FileNameQualifier = (int)eFileQualifier.Random;
+					ConnectionRow.FileNameQualifier = (int)eFileNameQualifier.Random;
 				else
-					ConnectionRow.FileNameQualifier = (int)eFileQualifier.DateTime;
+					ConnectionRow.FileNameQualifier = (int)eFileNameQualifier.DateTime;
 			}
 			else
-				ConnectionRow.FileNameQualifier = (int)eFileQualifier.None;
+				ConnectionRow.FileNameQualifier = (int)eFileNameQualifier.None;
 		}
 
 		/// <summary>

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 namespace HL7.Administration.Forms
 {
-	public delegate void SetStatusDelegate(object o);
 
 	public class FormBase : System.Windows.Forms.Form
 	{

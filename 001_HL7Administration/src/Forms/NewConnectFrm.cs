@@ -231,7 +231,7 @@ namespace HL7.Administration.Forms
 					springChartsAvailable = false;
 				}
 
-				else if( row.TargetSystemType == (int) eTargetSystem.MDaware )
+				else if( row.TargetSystemType == (int) eTargetSystem.MDAware )
 				{
 					mdawareAvailable = false;
 				}
@@ -347,7 +347,7 @@ namespace HL7.Administration.Forms
 			if( ConnectionTypeCb.SelectedItem.ToString() == "InstantDx" )
 			{
 				ci.TargetSystemType = eTargetSystem.InstantDx;
-				ci.TransportType = eTransportType.SocketMessageTransfer;
+				ci.TransportType = eTransportType.TCP;
 
 				// Only InstantDx uses a practice ID. The other types leave ci.PracticeID unset.
 				if( PracticeIDEb.Text == "" )
@@ -369,33 +369,33 @@ namespace HL7.Administration.Forms
 			else if( ConnectionTypeCb.SelectedItem.ToString() == "MediNotes" )
 			{
 				ci.TargetSystemType = eTargetSystem.MediNotes;
-				ci.TransportType = eTransportType.DatabaseTableTransfer;
+				ci.TransportType = eTransportType.FILE;
 			}
 			else if( ConnectionTypeCb.SelectedItem.ToString() == "MDAware" )
 			{
-				ci.TargetSystemType = eTargetSystem.MDaware;
-				ci.TransportType = eTransportType.DatabaseTableTransfer;
+				ci.TargetSystemType = eTargetSystem.MDAware;
+				ci.TransportType = eTransportType.FILE;
 			}
 			else if( ConnectionTypeCb.SelectedItem.ToString() == "PracticePartner" )
 			{
 				ci.TargetSystemType = eTargetSystem.PracticePartner;
-				ci.TransportType = eTransportType.DatabaseTableTransfer;
+				ci.TransportType = eTransportType.FILE;
 			}
 			else if( ConnectionTypeCb.SelectedItem.ToString() == "Medtuity" )
 			{
 				ci.TargetSystemType = eTargetSystem.Medtuity;
-				ci.TransportType = eTransportType.DatabaseTableTransfer;
+				ci.TransportType = eTransportType.FILE;
 			}
 			else if( ConnectionTypeCb.SelectedItem.ToString() == "SpringCharts" )
 			{
 				ci.TargetSystemType = eTargetSystem.SpringCharts;
-				ci.TransportType = eTransportType.DatabaseTableTransfer;
+				ci.TransportType = eTransportType.FILE;
 			}
 
 			else if( ConnectionTypeCb.SelectedItem.ToString() == eTargetSystem.FileDataTransfer.ToString() )
 			{
 				ci.TargetSystemType = eTargetSystem.FileDataTransfer;
-				ci.TransportType = eTransportType.DatabaseTableTransfer;
+				ci.TransportType = eTransportType.FILE;
 			}
 
 			// The database name is the practice name.

@@ -259,8 +259,8 @@ namespace HL7.Administration.Forms
 				ConNameIn = (string)ConnectionCb.SelectedItem;
 			}
 
-			fNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.MT271,true);
-			fFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.MT271,false);
+			fNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.P03,true);
+			fFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.P03,false);
 
 			try
 			{
@@ -336,25 +336,25 @@ namespace HL7.Administration.Forms
 				ConNameIn = (string)ConnectionCb.SelectedItem;
 			}
 
-			fNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.MT270,true);
-			fFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.MT270,false);
-			iNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.MT278,true);
-			iFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.MT278,false);
+			fNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.A04,true);
+			fFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.A04,false);
+			iNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.A08,true);
+			iFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.A08,false);
 			// For example, fNetSum 4 and iNetSum 2 give 6 for TPS.
 			gNetTotal = fNetSum + iNetSum;
 			gFileTotal = fFileSum + iFileSum;
 
-			aNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.MT276,true);
-			aFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.MT276,false);
-			uNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.MT277,true);
-			// The MT277 and MT835 counts are added together into the U row.
-			uNetSum += db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.MT835,true);
-			uFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.MT277,false);
-			uFileSum += db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.MT835,false);
-			cNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.MT834,true);
-			cFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.MT834,false);
-			dNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.MT837,true);
-			dFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.MT837,false);
+			aNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S12,true);
+			aFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S12,false);
+			uNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S13,true);
+			// The S13 and S14 counts are added together into the U row.
+			uNetSum += db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S14,true);
+			uFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S13,false);
+			uFileSum += db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S14,false);
+			cNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S15,true);
+			cFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S15,false);
+			dNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S17,true);
+			dFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S17,false);
 			// For example, 1 + 3 + 0 + 5 gives 9 for TAS.
 			aNetTotal = aNetSum + uNetSum + cNetSum + dNetSum;
 			aFileTotal = aFileSum + uFileSum + cFileSum + dFileSum;
