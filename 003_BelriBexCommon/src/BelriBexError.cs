@@ -87,14 +87,14 @@ namespace BelriBex.Common
 			{
 				string message = String.Empty;
 				// This is empty when no exception was attached. Otherwise it is the message, then
-				// " - ", then the stack trace, with a further " - " part added only when an inner
-				// exception exists.
+				// " - ", then the stack trace, with a further " - " and the inner exception's message
+				// added only when an inner exception exists.
 				if(_exception != null)
 				{
 					string innerExceptionMessage = String.Empty;
 					if(_exception.InnerException != null)
 					{
-						innerExceptionMessage = " - " + _exception.InnerException.InnerException;
+						innerExceptionMessage = " - " + _exception.InnerException.Message;
 					}
 					message = _exception.Message + " - " + _exception.StackTrace + innerExceptionMessage;
 				}

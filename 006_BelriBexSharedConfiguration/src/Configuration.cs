@@ -61,7 +61,7 @@ namespace BelriBex.Shared.Configuration
 		{
 			get
 			{
-				bool hasURL = false;
+				bool hasURL = (_serverDirectUrl != null);
 				string hostName = string.Empty;
 				if (hasURL && !_serverDirectUrl.Equals(string.Empty))
 				{

@@ -1,13 +1,15 @@
 // Stand-in for the Advantage data provider's connection. There is no Advantage Database Server
-// here: "Data Source" names a SQLite file (Mono.Data.Sqlite), which must exist.
+// here: "Data Source" names a SQLite file (Mono.Data.Sqlite), which must exist. As IDbConnection
+// it opens, closes and tells its state; commands go through AdsCommand.
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.Common;
 using Mono.Data.Sqlite;
 
 namespace Advantage.Data.Provider
 {
-	public class AdsConnection
+	public class AdsConnection : IDbConnection
 	{
 		private SqliteConnection m_Connection;
 
@@ -51,6 +53,46 @@ namespace Advantage.Data.Provider
 			if (m_Connection != null)
 				m_Connection.Close();
 			m_Connection = null;
+		}
+
+		public ConnectionState State
+		{
+			get { return m_Connection == null ? ConnectionState.Closed : ConnectionState.Open; }
+		}
+
+		public void Dispose()
+		{
+			Close();
+		}
+
+		public int ConnectionTimeout
+		{
+			get { return 0; }
+		}
+
+		public string Database
+		{
+			get { return ""; }
+		}
+
+		IDbTransaction IDbConnection.BeginTransaction()
+		{
+			throw new NotSupportedException();
+		}
+
+		IDbTransaction IDbConnection.BeginTransaction(IsolationLevel il)
+		{
+			throw new NotSupportedException();
+		}
+
+		void IDbConnection.ChangeDatabase(string databaseName)
+		{
+			throw new NotSupportedException();
+		}
+
+		IDbCommand IDbConnection.CreateCommand()
+		{
+			throw new NotSupportedException();
 		}
 
 		public string[] GetTableNames()

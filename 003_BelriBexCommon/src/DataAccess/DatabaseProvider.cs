@@ -1,0 +1,9 @@
+namespace BelriBex.Shared.DataAccess
+{
+	public enum DatabaseProvider
+	{
+		other = 0,
+		Medisoft,
+		Lytec
+	}
+}

@@ -1,0 +1,8 @@
+namespace BelriBex.Shared.Cryptography.Text
+{
+    public enum CryptographyStyle
+    {
+        SinglePassEncryption,
+        DoublePassEncryption
+    }
+}
