@@ -577,11 +577,11 @@ namespace HL7.Administration
 				// C:\ProgramData, and the log path becomes C:\ProgramData\ followed by
 				// Resource.Quadero, the version and Resource.HL7. A path with fewer than three
 				// separators makes Substring throw.
-				int i				= fullpath.LastIndexOf("\\");
+				int i				= fullpath.LastIndexOf(Path.DirectorySeparatorChar);
 				string shortpath1	= fullpath.Substring(0, i);
-				i					= shortpath1.LastIndexOf("\\");
+				i					= shortpath1.LastIndexOf(Path.DirectorySeparatorChar);
 				string shortpath2	= shortpath1.Substring(0, i);
-				i					= shortpath2.LastIndexOf("\\");
+				i					= shortpath2.LastIndexOf(Path.DirectorySeparatorChar);
 				string shortpath3	= shortpath2.Substring(0, i);
 				HL7Logging.LogPath  = shortpath3 + 
 										 "\\" + Resource.Quadero + 
@@ -592,11 +592,11 @@ namespace HL7.Administration
 			{
 				string version		= Utils.GetConfigString(Resource.WelnenixVersion); 
 				string fullpath		= Application.CommonAppDataPath;
-				int i				= fullpath.LastIndexOf("\\");
+				int i				= fullpath.LastIndexOf(Path.DirectorySeparatorChar);
 				string shortpath1	= fullpath.Substring(0, i);
-				i					= shortpath1.LastIndexOf("\\");
+				i					= shortpath1.LastIndexOf(Path.DirectorySeparatorChar);
 				string shortpath2	= shortpath1.Substring(0, i);
-				i					= shortpath2.LastIndexOf("\\");
+				i					= shortpath2.LastIndexOf(Path.DirectorySeparatorChar);
 				string shortpath3	= shortpath2.Substring(0, i);
 				HL7Logging.LogPath  = shortpath3 + 
 										 "\\" + Resource.Welnenix + 
