@@ -3,11 +3,20 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using Xunit;
 
 namespace HL7.Tests
 {
 	/// <summary>
-	/// Runs the SQL Server stand-in on a free port with its own data folder, for one test class.
+	/// The tests that use the SQL Server data layer's singletons run one after another.
+	/// </summary>
+	[CollectionDefinition("SqlServer")]
+	public class SqlServerCollection : ICollectionFixture<SqlServerFixture>
+	{
+	}
+
+	/// <summary>
+	/// Runs the SQL Server stand-in on a free port with its own data folder.
 	/// </summary>
 	public class SqlServerFixture : IDisposable
 	{

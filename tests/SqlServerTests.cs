@@ -13,7 +13,8 @@ namespace HL7.Tests
 	/// CSqlServer on the SQL Server stand-in, each test on a freshly seeded practice catalog and an
 	/// empty shared catalog.
 	/// </summary>
-	public class SqlServerTests : IClassFixture<SqlServerFixture>
+	[Collection("SqlServer")]
+	public class SqlServerTests
 	{
 		private SqlServerFixture m_Server;
 		private string m_Practice;
