@@ -262,7 +262,7 @@ namespace HL7.Administration
             {
                 string ServerDirectory = (string)IniPaths[ws];
                 string filePath = ServerDirectory + "\\concept.ini";
-                if (File.Exists(filePath))
+                if (File.Exists(Path.Combine(ServerDirectory, "concept.ini")))
                 {
                     HL7IniFile iniFile = new HL7IniFile(filePath);
                     ArrayList systems = iniFile.GetConceptSectionNames();
@@ -291,8 +291,8 @@ namespace HL7.Administration
                         {
                             continue;
                         }
-                        cp.DictPath = ServerDirectory + "\\DDF";
-                        if (!File.Exists(cp.DictPath + "\\FILE.DDF"))
+                        cp.DictPath = Path.Combine(ServerDirectory, "DDF");
+                        if (!File.Exists(Path.Combine(cp.DictPath, "FILE.DDF")))
                         {
                             HL7Logging.WriteErrorLogFile("Dictionary files do not exist: " + cp.DictPath);
                             continue;
@@ -301,7 +301,7 @@ namespace HL7.Administration
                         // The data path comes from the section named "System Name:" followed by
                         // the section name, e.g. "System Name:MAIN".
                         cp.DataPath = iniFile.IniReadValue(sysname, "Data Path");
-                        if (!File.Exists(cp.DataPath + "\\MSEVENT.BTR"))
+                        if (!File.Exists(Path.Combine(cp.DataPath, "MSEVENT.BTR")))
                         {
                             HL7Logging.WriteErrorLogFile("Referenced Data Share Path does not exist: " + cp.DataPath);
                             continue;

@@ -934,11 +934,12 @@ namespace HL7.Administration
 					throw new HL7Exception("Unable to connect to Shared Database.");
 
 				// For Pervasive, CheckDSNConnection both tests the practice connection and creates
-				// the practice HL7 tables. Shared HL7 tables are created only in the other branch.
+				// the practice HL7 tables.
 				if (DatabaseType == eDatabaseType.Pervasive) 
 				{
 					if (!CheckDSNConnection(PracticeLoginInfo))
 						throw new HL7Exception("Unable to connect to Practice Database.");
+					iHL7Data.CreateSharedHL7Tables(SharedLoginInfo);
 				}
 				else 
 				{
