@@ -54,10 +54,28 @@ namespace HL7.Tests
 			ci.Database = m_Practice;
 			ci.Server = m_State.ServerName;
 			ci.Status = eConnectionStatus.Enabled;
+			ci.TargetInputPort = 4444;
 			m_Db.CreateConnection(ci);
 			m_State.RefreshConnections();
 			m_State.SetCurrentConnectionByName(Name);
 			return m_State.CurrentConnection;
+		}
+
+		private static T Field<T>(object Target, string Name)
+		{
+			return (T)Target.GetType().GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Target);
+		}
+
+		private CConnectionInfo Stored(int ID)
+		{
+			CConnectionInfo ci = null;
+			m_Db.GetConnection(ID, ref ci);
+			return ci;
+		}
+
+		private bool Showing(Form Screen)
+		{
+			return Screen.Parent != null && Screen.Parent.Controls.Contains(Screen);
 		}
 
 		private static object Call(object Target, string Method, params object[] Args)
@@ -139,6 +157,184 @@ namespace HL7.Tests
 			Call(m_Forms.m_ReportLstFrm, "InboundLnk_LinkClicked", null, null);
 			Assert.Equal(eReportType.InboundSummary, m_Forms.m_ReportsFrm.ReportType);
 			Assert.Equal(eApplicationState.ReportsInbound, m_State.ApplicationState);
+		}
+	
+		[Fact]
+		public void NewConnectionIsCheckedThenCreatedAndOpenedForEditing()
+		{
+			m_State.RefreshConnections();
+			CConnectionInfo other = new CConnectionInfo();
+			other.ConnectionName = "Elsewhere";
+			other.Database = "OTHERPRACTICE";
+			other.PracticeID = "7654321";
+			m_Db.CreateConnection(other);
+			NewConnectFrm frm = m_Forms.m_NewConnectFrm;
+			m_Forms.SetHostPanelContent(frm);
+			Field<TextBox>(frm, "ConnectionNameEb").Text = "Lab";
+			TextBox id = Field<TextBox>(frm, "PracticeIDEb");
+			string[] ids = { "12345678", "12a4", "", "7654321" };
+			string[] messages = { "Practice ID must be 7 numeric digits or less", "Practice ID must be Numeric", "Please enter a Practice ID",
+				"Please enter a unique Practice ID.  This one is already in use by another configured practice." };
+			for (int i = 0; i < ids.Length; i++)
+			{
+				id.Text = ids[i];
+				Assert.Equal(new object[] { messages[i] }, ModalDialogs.Answer(DialogResult.OK, () => Call(frm, "OkBtn_Click", null, null)).ToArray());
+			}
+
+			id.Text = "1234567";
+			Call(frm, "OkBtn_Click", null, null);
+			Assert.Equal("Lab", m_State.GetCurrentConnectionName());
+			Assert.Equal("1234567", Stored(m_State.CurrentConnection).PracticeID);
+			Assert.True(Showing(m_Forms.m_ConEditFrm));
+			Assert.Equal(eApplicationState.ConnectionEdit, m_State.ApplicationState);
+
+			m_Forms.SetHostPanelContent(frm);
+			Assert.False(Field<Button>(frm, "OkBtn").Enabled);
+			Field<TextBox>(frm, "ConnectionNameEb").Text = "LAB";
+			Assert.Equal(new object[] { "Connection Name already exists for this practice." }, ModalDialogs.Answer(DialogResult.OK, () => Call(frm, "OkBtn_Click", null, null)).ToArray());
+		}
+
+		[Fact]
+		public void EditIsSavedByDoneAndRejectedByCancel()
+		{
+			int id = AddConnection("Lab");
+			ConEditFrm frm = m_Forms.m_ConEditFrm;
+			m_Forms.SetHostPanelContent(frm);
+			Field<ComboBox>(frm, "ProtocolCb").SelectedIndex = (int)eTransportType.FILE;
+			Field<TextBox>(frm, "ComputerEb").Text = "labhost";
+			Field<NumericUpDown>(frm, "SendEveryNb").Value = 3;
+			Field<ComboBox>(frm, "SendIntervalCb").SelectedIndex = (int)eSendInterval.EveryXMinutes;
+			Field<NumericUpDown>(frm, "ApptWindowNb").Value = 20;
+			Field<CheckBox>(frm, "TransmitApptsCb").Checked = true;
+			Field<CheckBox>(frm, "RcvMsgsCb").Checked = true;
+			Call(frm, "DoneBtn_Click", null, null);
+
+			CConnectionInfo ci = Stored(id);
+			Assert.Equal(eTransportType.FILE, ci.TransportType);
+			Assert.Equal("labhost", ci.TargetURL);
+			Assert.Equal(3, ci.SendInterval);
+			Assert.Equal(eSendInterval.EveryXMinutes, ci.SendIntervalType);
+			Assert.Equal(20, ci.AppointmentWindow);
+			Assert.True(ci.MessageTypesToSend.Contains("SIU"));
+			Assert.True(ci.MessageTypesToReceive.Contains("DFT"));
+			Assert.True(Showing(m_Forms.m_ConnectionsFrm));
+
+			m_Forms.SetHostPanelContent(frm);
+			Field<ComboBox>(frm, "SendIntervalCb").SelectedIndex = (int)eSendInterval.OncePerDay;
+			Field<CheckBox>(frm, "MondayCb").Checked = true;
+			Field<TextBox>(frm, "ComputerEb").Text = "otherhost";
+			Call(frm, "CancelBtn_Click", null, null);
+			Assert.False(m_State.dsConnections.HasChanges());
+			Assert.Equal("labhost", m_State.GetCurrentConnectionRow().TargetURL);
+			Assert.Equal("labhost", Stored(id).TargetURL);
+
+			m_Forms.SetHostPanelContent(frm);
+			Field<ComboBox>(frm, "SendIntervalCb").SelectedIndex = (int)eSendInterval.OncePerDay;
+			Field<CheckBox>(frm, "MondayCb").Checked = true;
+			Call(frm, "DoneBtn_Click", null, null);
+			Assert.Equal(new string[] { "MON" }, new ArrayList(Stored(id).SendIntervalDays).ToArray(typeof(string)));
+		}
+
+		[Fact]
+		public void ConfigureChecksTcpPortsAndStoresFileSettings()
+		{
+			CConnectionInfo busy = new CConnectionInfo();
+			busy.ConnectionName = "Elsewhere";
+			busy.Database = "OTHERPRACTICE";
+			busy.TargetOutputPort = 6000;
+			busy.Status = eConnectionStatus.Enabled;
+			m_Db.CreateConnection(busy);
+			int id = AddConnection("Lab");
+			m_Forms.SetHostPanelContent(m_Forms.m_ConEditFrm);
+			Call(m_Forms.m_ConEditFrm, "ConfigureLnk_LinkClicked", null, null);
+			TcpCfgFrm tcp = m_Forms.m_TcpCfgFrm;
+			Assert.True(Showing(tcp));
+			TextBox port = Field<TextBox>(tcp, "InPortEb");
+			string[] ports = { "80", "abc", "6000" };
+			for (int i = 0; i < ports.Length; i++)
+			{
+				port.Text = ports[i];
+				ArrayList shown = ModalDialogs.Answer(DialogResult.OK, () => Call(tcp, "DoneBtn_Click", null, null));
+				Assert.StartsWith(new string[] { "Receive Ports must be in the range 1025-65535", "Invalid Value.  Please use a positive Integer.", "The port 6000 is already in use by another active connection:" }[i], (string)shown[0]);
+				Assert.True(Showing(tcp));
+			}
+			port.Text = "6001";
+			Call(tcp, "DoneBtn_Click", null, null);
+			Assert.True(Showing(m_Forms.m_ConEditFrm));
+			Assert.Equal(6001, m_State.GetCurrentConnectionRow().TargetOutputPort);
+
+			Field<ComboBox>(m_Forms.m_ConEditFrm, "ProtocolCb").SelectedIndex = (int)eTransportType.FILE;
+			Call(m_Forms.m_ConEditFrm, "ConfigureLnk_LinkClicked", null, null);
+			FileCfgFrm file = m_Forms.m_FileCfgFrm;
+			Assert.True(Showing(file));
+			Field<TextBox>(file, "FilePathEb").Text = "/var/hl7/out";
+			Field<TextBox>(file, "FileNameEb").Text = "lab";
+			Field<CheckBox>(file, "OverwriteFileCb").Checked = true;
+			Field<CheckBox>(file, "EnableAdditNamingCb").Checked = true;
+			Field<RadioButton>(file, "SequenceRb").Checked = true;
+			Call(file, "DoneBtn_Click", null, null);
+			Call(m_Forms.m_ConEditFrm, "DoneBtn_Click", null, null);
+			CConnectionInfo ci = Stored(id);
+			Assert.Equal(6001, ci.TargetOutputPort);
+			Assert.Equal("/var/hl7/out", ci.FilePath);
+			Assert.Equal("lab", ci.FileRootName);
+			Assert.True(ci.FileOverwrite);
+			Assert.Equal(eFileNameQualifier.Sequence, ci.FileNameQualifier);
+		}
+
+		private ConnectionBar Bar()
+		{
+			foreach (Control c in Field<Panel>(m_Forms.m_ConnectionsFrm, "CenterPnl").Controls)
+				if (c is ConnectionBar)
+					return (ConnectionBar)c;
+			return null;
+		}
+
+		[Fact]
+		public void BarEnablesRegistersAndDeletesWithConfirmation()
+		{
+			int id = AddConnection("Lab");
+			CConnectionInfo ci = Stored(id);
+			ci.Status = eConnectionStatus.Disabled;
+			m_Db.UpdateConnection(ci);
+			m_State.RefreshConnections();
+			m_Forms.SetHostPanelContent(m_Forms.m_ConnectionsFrm);
+			LinkLabel state = Field<LinkLabel>(Bar(), "StatusLnk");
+			Assert.Equal("Disabled", state.Text);
+			Call(Bar(), "StatusLnk_LinkClicked", null, null);
+			Assert.Equal(eConnectionStatus.Enabled, Stored(id).Status);
+			Assert.Equal("Enabled", state.Text);
+
+			m_Forms.SetHostPanelContent(m_Forms.m_ConnectionsFrm);
+			Assert.Equal(eConnectionStatus.Unregistered, Stored(id).Status);
+			Assert.Equal("Register", Field<LinkLabel>(Bar(), "StatusLnk").Text);
+			Call(Bar(), "StatusLnk_LinkClicked", null, null);
+			Assert.Equal(eConnectionStatus.Unregistered, Stored(id).Status);
+
+			Assert.Single(ModalDialogs.Answer(DialogResult.Cancel, () => Call(Bar(), "DeleteLnk_LinkClicked", null, null)));
+			Assert.NotNull(Bar());
+			ModalDialogs.Answer(DialogResult.OK, () => Call(Bar(), "DeleteLnk_LinkClicked", null, null));
+			Assert.Null(Bar());
+			ArrayList left = new ArrayList();
+			m_Db.GetConnections(m_Practice, "", left);
+			Assert.Empty(left);
+			bool hint = false;
+			foreach (Control c in Field<Panel>(m_Forms.m_ConnectionsFrm, "CenterPnl").Controls)
+				hint |= c.Text.StartsWith("There are no connections defined.");
+			Assert.True(hint);
+		}
+
+		[Fact]
+		public void ExitWithUnsavedEditsAsksFirst()
+		{
+			AddConnection("Lab");
+			MainForm main = new MainForm();
+			Assert.Empty(ModalDialogs.Answer(DialogResult.Cancel, () => Assert.True((bool)Call(main, "CheckProgramExit"))));
+			m_State.GetCurrentConnectionRow().TargetURL = "changed";
+			ArrayList shown = ModalDialogs.Answer(DialogResult.Cancel, () => Assert.False((bool)Call(main, "CheckProgramExit")));
+			Assert.Equal(new object[] { "You have pending changes.  Are you sure you wish to exit?" }, shown.ToArray());
+			ModalDialogs.Answer(DialogResult.OK, () => Assert.True((bool)Call(main, "CheckProgramExit")));
+			m_State.dsConnections.RejectChanges();
 		}
 	}
 }

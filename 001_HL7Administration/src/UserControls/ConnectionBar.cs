@@ -165,7 +165,7 @@ namespace HL7.Administration.UserControls
 				case EnableStatus.isDisabled: StatusLnk.Text = "Disabled"; break;
 				case EnableStatus.isNotRegistered: StatusLnk.Text = "Register"; break;
 			}
-			StatusLnk.ImageIndex = (int)Status;
+			ShowStatusImage();
 		}
 
 		public void SetPendingErrorsIndicator(bool HasErrors)
@@ -179,7 +179,16 @@ namespace HL7.Administration.UserControls
 		public void SetImageList(ImageList Images)
 		{
 			StatusLnk.ImageList = Images;
-			StatusLnk.ImageIndex = (int)m_Status;
+			ShowStatusImage();
+		}
+
+		/// <summary>
+		/// A list without an image for the state shows none.
+		/// </summary>
+		private void ShowStatusImage()
+		{
+			bool hasImage = StatusLnk.ImageList != null && (int)m_Status < StatusLnk.ImageList.Images.Count;
+			StatusLnk.ImageIndex = hasImage ? (int)m_Status : -1;
 		}
 
 		private void StatusLnk_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
