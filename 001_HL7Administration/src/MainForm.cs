@@ -435,6 +435,8 @@ namespace HL7.Administration
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.MainForm_Closing);
 			this.Load += new System.EventHandler(this.MainForm_Load);
 			this.Activated += new System.EventHandler(this.MainForm_Activated);
+			this.KeyPreview = true;
+			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.MainForm_KeyDown);
 			((System.ComponentModel.ISupportInitialize)(this.statusBarPanel1)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.statusBarPanel2)).EndInit();
 			this.RightInfoPnl.ResumeLayout(false);
@@ -1315,13 +1317,27 @@ namespace HL7.Administration
 				MessageBox.Show(sb.ToString(), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 		}
+		/// <summary>
+		/// Mono's Help opens a page only through the keyword overload (the topic and index overloads
+		/// do nothing there), so the page is passed as the keyword.
+		/// </summary>
 		private void ShowHelp()
 		{
-			// With no topic set yet, the help index opens instead of a page.
+			// With no topic set yet, the help file opens at its default page.
 			if (CurrentHelpTopic == "")
-				Help.ShowHelpIndex(this, helpProvider1.HelpNamespace);
+				Help.ShowHelp(this, helpProvider1.HelpNamespace);
 			else
-				Help.ShowHelp(this, helpProvider1.HelpNamespace, HelpNavigator.Topic, CurrentHelpTopic);
+				Help.ShowHelp(this, helpProvider1.HelpNamespace, CurrentHelpTopic);
+		}
+
+		/// <summary>
+		/// F1 anywhere in the window opens the current screen's help page, as the Help button does;
+		/// Mono raises no help request for F1.
+		/// </summary>
+		private void MainForm_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+				ShowHelp();
 		}
 
 		private bool CheckRequiredFilesExist ()

@@ -267,7 +267,7 @@ namespace HL7.Administration.Forms
 		{
 			try
 			{
-				RegistryKey k = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+				RegistryKey k = Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run");
 				if(k != null)
 				{
 					k.SetValue("HL7Messenger", MessengerPath);

@@ -449,7 +449,7 @@ namespace HL7.Administration.Forms
 		private void ShowReportHTML(string html)
 		{
 			// Both report types share one fixed file, and each report overwrites the last.
-			string RepPath = Application.CommonAppDataPath + "\\Report.htm";
+			string RepPath = Path.Combine(Application.CommonAppDataPath, "Report.htm");
 
 			//Write HTML report to Report.htm in the common application data folder.
 			try
