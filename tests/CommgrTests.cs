@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.IO;
+using Microsoft.Win32;
 using System.Reflection;
 using System.Windows.Forms;
 using HL7.Administration;
@@ -120,6 +122,14 @@ namespace HL7.Tests
 			Assert.Equal((int)eConnectionStatus.Unregistered, m_State.GetCurrentConnectionRow().Status);
 		}
 
+		private static object Row(ListView List, string Status)
+		{
+			foreach (ListViewItem item in List.Items)
+				if (item.SubItems[3].Text == Status)
+					return item.Tag;
+			return null;
+		}
+
 		[Fact]
 		public void ErrorManagementListsFailedMessagesAndIgnoresThem()
 		{
@@ -138,8 +148,8 @@ namespace HL7.Tests
 			ListView list = (ListView)m_Forms.m_ErrorManagmentFrm.Controls["ErrorLv"];
 			Assert.Equal(2, list.Items.Count);
 
-			Call(m_Forms.m_ErrorManagmentFrm, "ApplyAction", list.Items[0].Tag, DialogResult.Ignore);
-			Call(m_Forms.m_ErrorManagmentFrm, "ApplyAction", list.Items[0].Tag, DialogResult.Retry);
+			Call(m_Forms.m_ErrorManagmentFrm, "ApplyAction", Row(list, "NAKReceived"), DialogResult.Ignore);
+			Call(m_Forms.m_ErrorManagmentFrm, "ApplyAction", Row(list, "FailedToConvert"), DialogResult.Retry);
 			Assert.Empty(list.Items);
 			ArrayList ignored = new ArrayList();
 			m_Db.GetMessages(eMessageStatus.AllFailures, eMessageDirection.Outbound, true, ignored);
@@ -335,6 +345,164 @@ namespace HL7.Tests
 			Assert.Equal(new object[] { "You have pending changes.  Are you sure you wish to exit?" }, shown.ToArray());
 			ModalDialogs.Answer(DialogResult.OK, () => Assert.True((bool)Call(main, "CheckProgramExit")));
 			m_State.dsConnections.RejectChanges();
+		}
+	
+		private CMessage FailedMessage(string Connection, eMessageStatus Status, DateTime Transferred)
+		{
+			CMessage m = new CMessage();
+			m.Connection = Connection;
+			m.Status = Status;
+			m.xferDate = Transferred;
+			m.ID = m_Db.CreateMessage(m);
+			return m;
+		}
+
+		[Fact]
+		public void ErrorsSortByEachColumnAndPickActionGivesTheChoice()
+		{
+			AddConnection("Lab");
+			FailedMessage("Lab", eMessageStatus.UnableToConnect, new DateTime(2025, 6, 2));
+			FailedMessage("Lab", eMessageStatus.FileCreationError, new DateTime(2025, 6, 1));
+			m_Forms.SetHostPanelContent(m_Forms.m_ErrorManagmentFrm);
+			ListView list = (ListView)m_Forms.m_ErrorManagmentFrm.Controls["ErrorLv"];
+			// Mono sorts a list view only once its window exists.
+			Assert.NotEqual(IntPtr.Zero, list.Handle);
+			Call(m_Forms.m_ErrorManagmentFrm, "ErrorLv_ColumnClick", null, new ColumnClickEventArgs(2));
+			Assert.Equal("FileCreationError", list.Items[0].SubItems[3].Text);
+			Call(m_Forms.m_ErrorManagmentFrm, "ErrorLv_ColumnClick", null, new ColumnClickEventArgs(3));
+			Assert.Equal("FileCreationError", list.Items[0].SubItems[3].Text);
+			Assert.Equal("UnableToConnect", list.Items[1].SubItems[3].Text);
+
+			PickActionFrm pick = new PickActionFrm();
+			Call(pick, "OkBtn_Click", null, null);
+			Assert.Equal(DialogResult.Ignore, pick.DialogResult);
+			pick = new PickActionFrm();
+			((RadioButton)pick.Controls[0].Controls[0]).Checked = true;
+			Call(pick, "OkBtn_Click", null, null);
+			Assert.Equal(DialogResult.Retry, pick.DialogResult);
+			pick = new PickActionFrm();
+			Call(pick, "CancelBtn_Click", null, null);
+			Assert.Equal(DialogResult.Cancel, pick.DialogResult);
+		}
+
+		[Fact]
+		public void ReportsAreWrittenWithTheCountsOfTheirWindow()
+		{
+			AddConnection("Lab");
+			CTrigger t = new CTrigger();
+			t.ID = "NEWPATIENT";
+			t.EventType = eHL7EventType.A04;
+			t.Status = eTriggerStatus.ProcessedSucessfully;
+			m_Db.CreateTrigger(t);
+			CMessage m = FailedMessage("Lab", eMessageStatus.ProcessedSucessfully, DateTime.Now);
+			m.TriggerID = "NEWPATIENT";
+			m_Db.UpdateMessage(m, false);
+			string report = Path.Combine(Application.CommonAppDataPath, "Report.htm");
+
+			m_Forms.SetHostPanelContent(m_Forms.m_ReportLstFrm);
+			Call(m_Forms.m_ReportLstFrm, "OutboundLnk_LinkClicked", null, null);
+			ReportsFrm frm = m_Forms.m_ReportsFrm;
+			Assert.Equal(eApplicationState.ReportsOutbound, m_State.ApplicationState);
+			Field<DateTimePicker>(frm, "StartDateDp").Value = DateTime.Today.AddDays(-1);
+			Field<DateTimePicker>(frm, "EndDateDp").Value = DateTime.Now.AddHours(1);
+			ModalDialogs.Answer(DialogResult.OK, () => Call(frm, "ReportBtn_Click", null, null));
+			string html = File.ReadAllText(report);
+			Assert.Contains("<td>New patients</td><td>1</td><td>0</td>", html);
+			Assert.Contains("<td>New appointments</td><td>0</td><td>0</td>", html);
+			Assert.Contains("<td>Lab</td><td>1</td><td>0</td>", html);
+			Assert.Contains("All Connections", html);
+
+			Field<ComboBox>(frm, "ConnectionCb").SelectedItem = "Lab";
+			Field<DateTimePicker>(frm, "EndDateDp").Value = DateTime.Today.AddDays(-1);
+			ModalDialogs.Answer(DialogResult.OK, () => Call(frm, "ReportBtn_Click", null, null));
+			Assert.Contains("<td>New patients</td><td>0</td><td>0</td>", File.ReadAllText(report));
+
+			frm.ReportType = eReportType.InboundSummary;
+			m_Forms.SetHostPanelContent(frm);
+			Field<DateTimePicker>(frm, "EndDateDp").Value = DateTime.Now.AddHours(1);
+			ModalDialogs.Answer(DialogResult.OK, () => Call(frm, "ReportBtn_Click", null, null));
+			Assert.Contains("<td>Financial transactions</td><td>0</td><td>0</td>", File.ReadAllText(report));
+		}
+
+		[Fact]
+		public void MessengerIsConfiguredRegisteredForAutostartAndItsStatusShown()
+		{
+			ConfigFrm frm = m_Forms.m_ConfigFrm;
+			string dir = TestData.NewFolder();
+			string messenger = Path.Combine(dir, "HL7Messaging.exe");
+			File.WriteAllText(messenger + ".config", "<configuration><appSettings /></configuration>");
+			frm.GetType().GetField("MessengerPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(frm, messenger);
+			frm.m_SharedLocation = "HL7Shared";
+			frm.m_DatabaseType = eDatabaseType.Pervasive;
+			Call(frm, "AutoConfigureMessenger");
+			string config = File.ReadAllText(messenger + ".config");
+			Assert.Contains("<add key=\"DatabaseType\" value=\"PERVASIVE\" />", config);
+			Assert.Contains("<add key=\"SharedServer\" value=\"HL7Shared\" />", config);
+
+			Call(frm, "AddKey");
+			RegistryKey run = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run");
+			Assert.Equal(messenger, run.GetValue("HL7Messenger"));
+			Call(frm, "DeleteKey");
+			run = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run");
+			Assert.Null(run.GetValue("HL7Messenger"));
+
+			CActivityInfo info = new CActivityInfo();
+			info.LastUpdateTime = DateTime.Now;
+			info.LastLogView = DateTime.Now;
+			info.Machine = "FRONTDESK";
+			info.AppVersion = "1.0";
+			m_Db.SetActivity(info);
+			Call(frm, "timer1_Tick", null, null);
+			Assert.StartsWith("The Communications Messenger was recently detected running on computer: [FRONTDESK]", Field<Label>(frm, "label2").Text);
+		}
+
+		[Fact]
+		public void RegistrationKeyIsStoredAndRefused()
+		{
+			KeyEntry entry = new KeyEntry();
+			Field<TextBox>(entry, "KeyTb").Text = "KEY-1234";
+			ArrayList shown = ModalDialogs.Answer(DialogResult.OK, () => Call(entry, "OkBtn_Click", null, null));
+			Assert.Equal(new object[] { "The provided license key () is valid for 0 connections." }, shown.ToArray());
+			Assert.Equal("KEY-1234", new CConceptRegistration().GetLicenseKey());
+			Assert.Equal(eRegistrationCount.NOT_REGISTERED, new CConceptRegistration().CheckRegistrationLimit());
+		}
+
+		[Fact]
+		public void StartWarnsWhenTheMessengerLastRanOverAnHourAgo()
+		{
+			MainForm main = new MainForm();
+			Assert.Empty(ModalDialogs.Answer(DialogResult.OK, () => Call(main, "CheckMessagingApplicationActivity")));
+			CActivityInfo info = new CActivityInfo();
+			info.LastUpdateTime = DateTime.Now.AddMinutes(-70);
+			info.LastLogView = DateTime.Now;
+			info.Machine = "FRONTDESK";
+			info.AppVersion = "1.0";
+			m_Db.SetActivity(info);
+			ArrayList shown = ModalDialogs.Answer(DialogResult.OK, () => Call(main, "CheckMessagingApplicationActivity"));
+			Assert.Contains("on the following machine: FRONTDESK", (string)Assert.Single(shown));
+			m_Db.SetActivity(info);
+			Assert.Empty(ModalDialogs.Answer(DialogResult.OK, () => Call(main, "CheckMessagingApplicationActivity")));
+		}
+
+		[Fact]
+		public void HelpButtonAndF1OpenTheCurrentScreensPage()
+		{
+			string log = Path.Combine(TestData.NewFolder(), "viewer.log");
+			string viewer = log + ".sh";
+			File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" >> " + log + "\n");
+			System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
+			Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+			MainForm main = new MainForm();
+			Field<HelpProvider>(main, "helpProvider1").HelpNamespace = "/opt/commgr/HL7Help.chm";
+			Call(main, "smgr_evSetApplicationState", eApplicationState.ConnectionList);
+			Call(main, "ShowHelp");
+			Call(main, "smgr_evSetApplicationState", eApplicationState.ErrorManagement);
+			Call(main, "MainForm_KeyDown", null, new KeyEventArgs(Keys.F1));
+			for (int i = 0; i < 50 && (!File.Exists(log) || File.ReadAllLines(log).Length < 2); i++)
+				System.Threading.Thread.Sleep(100);
+			string[] opened = File.ReadAllLines(log);
+			Assert.EndsWith("HL7Help.chm::/Connections.htm", opened[0]);
+			Assert.EndsWith("HL7Help.chm::/Errors_Window.htm", opened[1]);
 		}
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for the licence service that checks Concept registration keys. The key format and
-// the service are not in this code, so this stand-in refuses every key: no key validates and
-// the practice is never registered, whatever key is stored.
+// the service are not in this code, so this stand-in takes any key as well formed, lets it be
+// stored, and refuses it: the practice is never registered, whatever key is stored.
 using System;
 using Microsoft.Win32;
 
@@ -21,7 +21,7 @@ namespace HL7.DataLayer.DLMain
 
 		public bool ValidateFormat(string Key)
 		{
-			return false;
+			return true;
 		}
 
 		public eRegistrationCount CheckRegistrationLimit()
