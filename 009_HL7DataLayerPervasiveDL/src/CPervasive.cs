@@ -626,7 +626,15 @@ namespace HL7.DataLayer.PervasiveDL
 		/// </summary>
 		private OdbcCommand Command(string Sql, params object[] Values)
 		{
-			OdbcCommand Cmd = new OdbcCommand(Sql, odbcPracticeConnection);
+			return Command(odbcPracticeConnection, Sql, Values);
+		}
+
+		/// <summary>
+		/// A command on Con with Values bound in order to its ? markers; null binds NULL.
+		/// </summary>
+		internal static OdbcCommand Command(OdbcConnection Con, string Sql, params object[] Values)
+		{
+			OdbcCommand Cmd = new OdbcCommand(Sql, Con);
 			for (int i = 0; i < Values.Length; i++)
 				Cmd.Parameters.AddWithValue("p" + i, Values[i] ?? DBNull.Value);
 			return Cmd;
@@ -637,7 +645,7 @@ namespace HL7.DataLayer.PervasiveDL
 			return (Value == DateTime.MinValue) ? (object)DBNull.Value : Value;
 		}
 
-		private static void Execute(OdbcCommand Cmd, string Where)
+		internal static void Execute(OdbcCommand Cmd, string Where)
 		{
 			try
 			{

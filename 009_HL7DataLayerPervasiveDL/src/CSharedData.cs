@@ -398,28 +398,12 @@ namespace HL7.DataLayer.PervasiveDL
 
         private OdbcCommand Command(string Sql, params object[] Values)
         {
-            OdbcCommand Cmd = new OdbcCommand(Sql, odbcSharedConnection);
-            for (int i = 0; i < Values.Length; i++)
-                Cmd.Parameters.AddWithValue("p" + i, Values[i] ?? DBNull.Value);
-            return Cmd;
+            return CPervasive.Command(odbcSharedConnection, Sql, Values);
         }
 
         private static void Execute(OdbcCommand Cmd, string Where)
         {
-            try
-            {
-                Cmd.Connection.Open();
-                Cmd.ExecuteNonQuery();
-            }
-            catch (Exception E)
-            {
-                throw new HL7DBException(Where, E);
-            }
-            finally
-            {
-                Cmd.Connection.Close();
-                Cmd.Dispose();
-            }
+            CPervasive.Execute(Cmd, Where);
         }
 
         #endregion
