@@ -457,7 +457,7 @@ namespace HL7.DataLayer.PervasiveDL
 			{
 				StringBuilder List = new StringBuilder("SELECT ");
 				List.Append(Utils.BuildPvColumnList(Enum.GetNames(typeof(PatientColumns))));
-				List.Append("FROM MSPAT where PatientNumber = ?");
+				List.Append("FROM MSPAT where PatientAccount = ?");
 				string SQL = List.ToString();	
 				OdbcCommand OdbcCommand = new OdbcCommand(SQL, OdbcPracticeConnection);
 				OdbcCommand.Parameters.AddWithValue("PatientAccount", (object)PatientID ?? "");
@@ -1121,10 +1121,10 @@ namespace HL7.DataLayer.PervasiveDL
 				{
 					StringBuilder List = new StringBuilder("SELECT ");
 					List.Append(Utils.BuildPvColumnList(Enum.GetNames(typeof(InsuranceColumns))));
-					List.Append("FROM MSPATINS where PatientNumber = ?");
+					List.Append("FROM MSPATINS where PatientAccount = ?");
 					// The order number is an int from the loop, so concatenating it into the SQL
 					// adds no outside text. Only the account number is bound as a parameter.
-					List.Append(" and SubmissionOrder=" + phicnum);
+					List.Append(" and SubmisOrder=" + phicnum);
 					string SQL = List.ToString();	
 					OdbcCommand OdbcCommand = new OdbcCommand(SQL, OdbcPracticeConnection);
 					OdbcCommand.Parameters.AddWithValue("PatientAccount", (object)pacctno ?? "");
@@ -1470,7 +1470,7 @@ namespace HL7.DataLayer.PervasiveDL
 			OdbcDataReader Reader = null;
 			Patients.Clear();
 			//get the Patient's Account number.
-			StringBuilder List = new StringBuilder("SELECT PatientNumber from MSPAT");
+			StringBuilder List = new StringBuilder("SELECT PatientAccount from MSPAT");
 			string SQL = List.ToString();	
 			OdbcCommand OdbcCommand = new OdbcCommand(SQL, OdbcPracticeConnection);
 			

@@ -2,14 +2,17 @@
 -- ODBC: patients (MSPAT), guarantors and insured parties (MSINSRD), insurance plans (LBPLAN),
 -- patient coverage (MSPATINS), attending (LBPROVDR) and referring (LBRFPROV) providers, and the
 -- HL7Trigger table the practice system fills. Columns follow the column enums in
--- CPatientDemographics, in their order. Loaded into SQLite by setup-pervasive.sh and the tests.
+-- CPatientDemographics, in their order, then the ones its queries find rows by: the patient's
+-- account (PatientAccount, the same value as PatientNumber) and, for coverage, its order
+-- (SubmisOrder). Loaded into SQLite by setup-pervasive.sh and the tests.
 
 CREATE TABLE MSPAT (
 	PatientNumber VARCHAR(12) PRIMARY KEY, LastName VARCHAR(30), FirstName VARCHAR(30), MiddleInitial VARCHAR(1),
 	DateOfBirth DATE, DateOfDeath DATE, Sex SMALLINT, Address1 VARCHAR(40), Address2 VARCHAR(40), City VARCHAR(30),
 	State VARCHAR(2), ZIPOne VARCHAR(10), HomePhone VARCHAR(14), OfficePhone VARCHAR(14), Marital SMALLINT,
 	PrimaryResourceCode VARCHAR(12), SecondaryResourceCode VARCHAR(12), SSNumber VARCHAR(11), GuarantorAccount VARCHAR(12),
-	PublicationTime TIMESTAMP, StartClassCode VARCHAR(6), RELIGION VARCHAR(6), RACE VARCHAR(6), OccupCode VARCHAR(6));
+	PublicationTime TIMESTAMP, StartClassCode VARCHAR(6), RELIGION VARCHAR(6), RACE VARCHAR(6), OccupCode VARCHAR(6),
+	PatientAccount VARCHAR(12));
 
 CREATE TABLE MSINSRD (
 	GuarantorCode VARCHAR(12) PRIMARY KEY, LastName VARCHAR(30), FirstName VARCHAR(30), MiddleInitial VARCHAR(1),
@@ -27,7 +30,8 @@ CREATE TABLE LBPLAN (
 CREATE TABLE MSPATINS (
 	SubmissionOrder SMALLINT, PatientNumber VARCHAR(12), PlanCode VARCHAR(12), GroupNumber VARCHAR(20), EffectiveDate DATE,
 	ExpirationDate DATE, GroupName VARCHAR(40), GuarantorCode VARCHAR(12), PolicyNumber VARCHAR(20), CHKLIST VARCHAR(6),
-	MISC1 VARCHAR(20), MISC2 VARCHAR(20), MISC3 VARCHAR(20), MISC4 VARCHAR(20), MISC5 VARCHAR(20));
+	MISC1 VARCHAR(20), MISC2 VARCHAR(20), MISC3 VARCHAR(20), MISC4 VARCHAR(20), MISC5 VARCHAR(20),
+	PatientAccount VARCHAR(12), SubmisOrder SMALLINT);
 
 CREATE TABLE LBPROVDR (
 	ProviderCode VARCHAR(12) PRIMARY KEY, LastName VARCHAR(30), FirstName VARCHAR(30), MiddleName VARCHAR(30), SSNumber VARCHAR(11),
@@ -60,15 +64,15 @@ INSERT INTO LBPLAN VALUES ('BC01', 'Blue Plan', 'PO Box 100', '', 'Chicago', 'IL
 INSERT INTO LBPLAN VALUES ('MC01', 'Medicare', 'PO Box 200', '', 'Chicago', 'IL', '60602', '3125550122', 'Provider Line', 'M', '', '');
 
 INSERT INTO MSPAT VALUES ('P1001', 'Doe', 'Jane', 'Q', '1985-06-15', NULL, 1, '5 Elm St', 'Apt 2', 'Springfield', 'IL', '62704',
-	'2175550100', '2175550199', 2, 'DR1', 'RF1', '444-55-6666', 'G1', NULL, '', '', '', '');
+	'2175550100', '2175550199', 2, 'DR1', 'RF1', '444-55-6666', 'G1', NULL, '', '', '', '', 'P1001');
 INSERT INTO MSPAT VALUES ('P1002', 'Doe', 'Richard', 'T', '1960-02-03', NULL, 2, '5 Elm St', 'Apt 2', 'Springfield', 'IL', '62704',
-	'2175550100', '', 2, 'DR1', 'DR1', '333-44-5555', 'G1', NULL, '', '', '', '');
+	'2175550100', '', 2, 'DR1', 'DR1', '333-44-5555', 'G1', NULL, '', '', '', '', 'P1002');
 
 -- P1001: primary and secondary coverage active, a third one expired.
-INSERT INTO MSPATINS VALUES (1, 'P1001', 'BC01', 'GRP100', '2020-01-01', NULL, 'Acme Works', 'G1', 'POL123', '', '', '', '', '', '');
-INSERT INTO MSPATINS VALUES (2, 'P1001', 'MC01', 'GRP200', '2021-01-01', '2099-12-31', 'Federal', 'G1', 'POL456', '', '', '', '', '', '');
-INSERT INTO MSPATINS VALUES (3, 'P1001', 'BC01', 'GRP300', '2010-01-01', '2012-12-31', 'Old Group', 'G1', 'POL789', '', '', '', '', '', '');
-INSERT INTO MSPATINS VALUES (1, 'P1002', 'BC01', 'GRP100', '2020-01-01', NULL, 'Acme Works', 'G1', 'POL124', '', '', '', '', '', '');
+INSERT INTO MSPATINS VALUES (1, 'P1001', 'BC01', 'GRP100', '2020-01-01', NULL, 'Acme Works', 'G1', 'POL123', '', '', '', '', '', '', 'P1001', 1);
+INSERT INTO MSPATINS VALUES (2, 'P1001', 'MC01', 'GRP200', '2021-01-01', '2099-12-31', 'Federal', 'G1', 'POL456', '', '', '', '', '', '', 'P1001', 2);
+INSERT INTO MSPATINS VALUES (3, 'P1001', 'BC01', 'GRP300', '2010-01-01', '2012-12-31', 'Old Group', 'G1', 'POL789', '', '', '', '', '', '', 'P1001', 3);
+INSERT INTO MSPATINS VALUES (1, 'P1002', 'BC01', 'GRP100', '2020-01-01', NULL, 'Acme Works', 'G1', 'POL124', '', '', '', '', '', '', 'P1002', 1);
 
 -- HL7MsgType 1 = ADT, EventType 0 = A04 and 1 = A08, TableType 0 = patient, Status 0 = ready and 1 = processed.
 INSERT INTO HL7Trigger VALUES ('T0001', 1, 0, '2024-01-15 09:30:00', 'P1001', 0, -1, 0, NULL, 0, NULL);
