@@ -457,14 +457,14 @@ namespace HL7.Tests
 		}
 
 		[Fact]
-		public void RegistrationKeyIsStoredAndRefused()
+		public void RegistrationKeyIsRefusedAndNotStored()
 		{
 			KeyEntry entry = new KeyEntry();
 			Field<TextBox>(entry, "KeyTb").Text = "KEY-1234";
 			ArrayList shown = ModalDialogs.Answer(DialogResult.OK, () => Call(entry, "OkBtn_Click", null, null));
-			Assert.Equal(new object[] { "The provided license key () is valid for 0 connections." }, shown.ToArray());
-			Assert.Equal("KEY-1234", new CConceptRegistration().GetLicenseKey());
-			Assert.Equal(eRegistrationCount.NOT_REGISTERED, new CConceptRegistration().CheckRegistrationLimit());
+			Assert.Equal(new object[] { "This key has an invalid format." }, shown.ToArray());
+			RegistryKey concept = Registry.LocalMachine.OpenSubKey("Software\\Concept");
+			Assert.Null(concept == null ? null : concept.GetValue("CMLicense"));
 		}
 
 		[Fact]

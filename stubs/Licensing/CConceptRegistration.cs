@@ -1,6 +1,6 @@
 // Stand-in for the licence service that checks Concept registration keys. The key format and
-// the service are not in this code, so this stand-in takes any key as well formed, lets it be
-// stored, and refuses it: the practice is never registered, whatever key is stored.
+// the service are not in this code, so this stand-in refuses at every step: no key has a valid
+// format, so none is stored, and the practice is never registered.
 using System;
 using Microsoft.Win32;
 
@@ -21,7 +21,7 @@ namespace HL7.DataLayer.DLMain
 
 		public bool ValidateFormat(string Key)
 		{
-			return true;
+			return false;
 		}
 
 		public eRegistrationCount CheckRegistrationLimit()
