@@ -204,6 +204,22 @@ namespace HL7.Tests
 		}
 
 		[Fact]
+		public void DefaultCaseOptionTakesTheLowestOrHighestCaseNumber()
+		{
+			TestData.Scalar(m_Practice, "INSERT INTO MWCAS ([Chart Number], [Case Number], [Insurance Carrier #1], [Date Modified], [Assigned Provider]) " +
+				"VALUES ('DOEJO000', 5, 'AETNA', '2026-06-01', 'DR1')");
+			foreach (int[] optionAndCase in new int[][] { new int[] { 2, 1 }, new int[] { 3, 5 } })
+			{
+				TestData.Scalar(m_Practice, "UPDATE MWOPT SET [Case Default] = " + optionAndCase[0]);
+				Patient ds = new Patient();
+				m_Db.GetPatient("DOEJO000", -1, ds);
+				Patient.PatientTblRow p = (Patient.PatientTblRow)ds.PatientTbl.Rows[0];
+				Assert.Equal(optionAndCase[1], p.CaseID);
+				Assert.Equal(optionAndCase[1] == 1 ? "BCBS" : "AETNA", p.Primary_Insurance);
+			}
+		}
+
+		[Fact]
 		public void SingleAndRepeatingAppointmentsWithInstances()
 		{
 			ArrayList ids = new ArrayList();

@@ -791,7 +791,7 @@ namespace HL7.DataLayer.AdvantageDL
 				Reader = command.ExecuteReader();
 				DateTime DM = DateTime.MinValue;
 				int CN = -1;
-				if (DefaultCase == (int)DefaultCase_Option.DefaultCaseNone)    // Default case = None, use a case better than what we have.
+				if (DefaultCase == (int)DefaultCase_Option.DefaultCaseNone || DefaultCase == (int)DefaultCase_Option.DefaultCaseLowestNo)    // Default case = None or lowest number, start above every case number.
 					cp.CaseNumber = int.MaxValue;
 				// Every matching row is visited. Each row that the default-case rule does not skip
 				// overwrites cp, so the last row kept wins.
@@ -814,13 +814,13 @@ namespace HL7.DataLayer.AdvantageDL
 							}
 							case (int)DefaultCase_Option.DefaultCaseLowestNo: 
 							{
-								if (CN <= cp.CaseNumber)
+								if (CN > cp.CaseNumber)
 									continue; 
 								break;
 							}
 							case (int)DefaultCase_Option.DefaultCaseHighestNo: 
 							{
-								if (CN > cp.CaseNumber)
+								if (CN <= cp.CaseNumber)
 									continue; 
 								break;
 							}
