@@ -120,6 +120,9 @@ namespace HL7.Tests
 			Assert.Equal("Lab", bar.ConnectionName);
 			Assert.Equal("InstantDx", bar.Destination);
 			Assert.Equal((int)eConnectionStatus.Unregistered, m_State.GetCurrentConnectionRow().Status);
+
+			m_State.ReadConnections(m_Practice, m_State.ServerName);
+			Assert.Single(m_State.dsConnections.ConnectionTbl.Rows);
 		}
 
 		private static object Row(ListView List, string Status)
@@ -454,6 +457,39 @@ namespace HL7.Tests
 			m_Db.SetActivity(info);
 			Call(frm, "timer1_Tick", null, null);
 			Assert.StartsWith("The Communications Messenger was recently detected running on computer: [FRONTDESK]", Field<Label>(frm, "label2").Text);
+
+			CLoginInfo missing = new CLoginInfo();
+			missing.Server = m_State.ServerName;
+			missing.Catalog = "NOACTIVITY" + m_Practice;
+			m_Db.SetSharedDataConnectionString(missing);
+			Call(frm, "timer1_Tick", null, null);
+			Assert.StartsWith("An error occured: Error retrieving Activity", Field<Label>(frm, "label2").Text);
+			Assert.True(Field<bool>(frm, "EnableEventHandlers"));
+		}
+
+		[Fact]
+		public void RefusedSecurityCodeEndsTheStartBeforeConnectionsAreRead()
+		{
+			m_State.ApplicationState = eApplicationState.ConnectionList;
+			MainForm main = new MainForm();
+			ArrayList shown = ModalDialogs.Answer(DialogResult.OK, () => Call(main, "LoadSequence"));
+			Assert.Equal("Security override", shown[0]);
+			Assert.StartsWith("Failed to initialize Database module.\r\n\r\nError: Security Check Failed", (string)shown[1]);
+			Assert.Equal(2, shown.Count);
+			Assert.Equal(eApplicationState.ConnectionList, m_State.ApplicationState);
+		}
+
+		[Fact]
+		public void PracticeChoiceKeepsItsSelectionWhenTheDialogIsActivatedAgain()
+		{
+			PracticeSelect select = new PracticeSelect();
+			select.AddString("ws1", "MAIN");
+			select.AddString("ws1", "SOUTH");
+			Call(select, "PracticeSelect_Activated", null, null);
+			Assert.Equal("ws1 - MAIN", select.SelectedText);
+			Field<ListBox>(select, "listBox1").SelectedIndex = 1;
+			Call(select, "PracticeSelect_Activated", null, null);
+			Assert.Equal("ws1 - SOUTH", select.SelectedText);
 		}
 
 		[Fact]

@@ -278,9 +278,9 @@ namespace HL7.Administration
                         cp.Version = iniFile.IniReadValue("General", "Version");
                         try
                         {
-                            // float.Parse follows the current culture's decimal separator. A
+                            // The ini writes the version with a dot, whatever the culture. A
                             // version that fails to parse is skipped the same way as an old one.
-                            float val = float.Parse(cp.Version);
+                            float val = float.Parse(cp.Version, System.Globalization.CultureInfo.InvariantCulture);
                             // "4.3" is skipped; "4.4" and "10.0" are kept.
                             if (val < (float)4.4)
                             {

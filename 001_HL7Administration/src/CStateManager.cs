@@ -270,6 +270,7 @@ practice where that connection was created."
 		{
 			m_PracticeDatabaseName = PracticeDatabaseName;
 			m_ServerName = ServerName;
+			m_Connections.Clear();
 			DLMain.GetDB().GetConnections(PracticeDatabaseName, ServerName, m_Connections);
 			ReadConnectionsIntoDataSet();
 		}

@@ -412,6 +412,7 @@ namespace HL7.Administration
 			// 
 			// ShowDateTimeTimer
 			// 
+			this.ShowDateTimeTimer.Enabled = true;
 			this.ShowDateTimeTimer.Interval = 60000;
 			this.ShowDateTimeTimer.Tick += new System.EventHandler(this.ShowDateTimeTimer_Tick);
 			// 
@@ -624,7 +625,9 @@ namespace HL7.Administration
 		{
 			try
 			{
-				InitializeDataLayer();
+				// A failed initialization has already told the user and closed the form.
+				if (!InitializeDataLayer())
+					return;
 				SetStatus("Reading Connection Information...");
 
 				CStateManager stateMgr = CStateManager.GetStateMgr();
@@ -771,7 +774,7 @@ namespace HL7.Administration
 			}
 		}
 
-		private void InitializeDataLayer()
+		private bool InitializeDataLayer()
 		{
 			SetStatus("Initializing Data Access...");
 			if (Utils.GetConfigString("StandAloneMode") == "true")
@@ -962,7 +965,9 @@ namespace HL7.Administration
 				sb.Append("The application will now Exit\r\n");
 				HL7MessageBox.Show(sb.ToString());
 				Close();
+				return false;
 			}
+			return true;
 		}
 
 		private CConceptPracticeInfo CurrentConceptPractice;
@@ -1380,6 +1385,7 @@ namespace HL7.Administration
 					{
 						HL7MessageBox.Show("An error occured while switching practices.  Exiting.");
 						Application.Exit();
+						return;
 					}
 
 					// The state manager is repointed and connections reloaded only after the new

@@ -172,7 +172,10 @@ namespace HL7.Administration
             }
             m_CurrentForm = frm;
             // Clear removes the previous screen without disposing it, which the reuse of cached
-            // screens depends on.
+            // screens depends on. The spacer panels of the previous call are disposed.
+            for (int i = m_HostPanel.Controls.Count - 1; i >= 0; i--)
+                if (m_HostPanel.Controls[i].GetType() == typeof(Panel))
+                    m_HostPanel.Controls[i].Dispose();
             m_HostPanel.Controls.Clear();
 
             //Add a buffer above and to the left of the display area

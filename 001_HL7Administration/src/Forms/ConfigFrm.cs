@@ -218,25 +218,34 @@ namespace HL7.Administration.Forms
 			else
 			{
 				this.EnableMessengerCb.Checked = false;
-				//Get last running machine.
-				IHL7Data d = DLMain.GetDB();
-				CActivityInfo info = new CActivityInfo();
-				d.GetActivity (info);
-				DateTime sTime = info.ServerTime;
-				DateTime uTime = info.LastUpdateTime;
-				TimeSpan diff = sTime - uTime;
-				StringBuilder sb = new StringBuilder();
-				// Both times come from the activity record, so this PC's clock plays no part. An
-				// update within 3 minutes counts as recent.
-				if(diff.TotalMinutes < 3.0)
+				// A failed activity read is shown in place of the status, so the flag below is
+				// still restored and the next tick tries again.
+				try
 				{
-					sb.Append("The Communications Messenger was recently detected running on computer: [" + info.Machine.TrimEnd(new char[]{' '}) + "] at " + info.LastUpdateTime.ToShortTimeString());
+					//Get last running machine.
+					IHL7Data d = DLMain.GetDB();
+					CActivityInfo info = new CActivityInfo();
+					d.GetActivity (info);
+					DateTime sTime = info.ServerTime;
+					DateTime uTime = info.LastUpdateTime;
+					TimeSpan diff = sTime - uTime;
+					StringBuilder sb = new StringBuilder();
+					// Both times come from the activity record, so this PC's clock plays no part. An
+					// update within 3 minutes counts as recent.
+					if(diff.TotalMinutes < 3.0)
+					{
+						sb.Append("The Communications Messenger was recently detected running on computer: [" + info.Machine.TrimEnd(new char[]{' '}) + "] at " + info.LastUpdateTime.ToShortTimeString());
+					}
+					else
+					{
+						sb.Append("The Communications Messenger does not appear to be running on any computer.");
+					}
+					this.label2.Text = sb.ToString();
 				}
-				else
+				catch (Exception x)
 				{
-					sb.Append("The Communications Messenger does not appear to be running on any computer.");
+					this.label2.Text = "An error occured: " + x.Message;
 				}
-				this.label2.Text = sb.ToString();
 			}
 
 			this.EnableEventHandlers = true;

@@ -298,6 +298,11 @@ namespace HL7.Administration.Forms
 			// Single quotes are removed before the duplicate check, so the stored name and the
 			// name compared are the same text.
 			ConnectionNameEb.Text = ConnectionNameEb.Text.Replace("'", "");
+			if( ConnectionNameEb.Text.Trim() == "" )
+			{
+				HL7MessageBox.Show( "Please enter a Connection Name" );
+				return;
+			}
 			// The length check runs first, so "12345678" is rejected for length and "1234567" is
 			// accepted. Empty text passes both checks; only InstantDx rejects it later.
 			if( PracticeIDEb.Text.Length > 7 )

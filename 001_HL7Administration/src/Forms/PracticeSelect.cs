@@ -125,10 +125,10 @@ namespace HL7.Administration.Forms
 
 		private void PracticeSelect_Activated(object sender, System.EventArgs e)
 		{
-			// Activated fires each time the form regains focus, so the selection resets to the
-			// first item each time. Selecting it also fills SelectedText, so Ok returns the first
+			// Activated fires each time the form regains focus, so only an empty selection is set
+			// to the first item. Selecting it also fills SelectedText, so Ok returns the first
 			// entry without a click.
-			if(listBox1.Items.Count > 0)
+			if(listBox1.Items.Count > 0 && listBox1.SelectedIndex < 0)
 				listBox1.SelectedIndex = 0;
 		}
 
