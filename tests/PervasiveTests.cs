@@ -289,11 +289,20 @@ namespace HL7.Tests
 			StringCollection ids = new StringCollection();
 			m_Db.GetPatientList(ids);
 			Assert.Equal(new[] {"P1001", "P1002"}, new ArrayList(ids).ToArray());
+
+			Sql("PvPractice", "UPDATE LBPLAN SET PlanStreetAddress2 = NULL, ContactName = NULL WHERE PlanCode = 'BC01'");
+			Sql("PvPractice", "UPDATE LBPROVDR SET MiddleName = NULL WHERE ProviderCode = 'DR1'");
+			Sql("PvPractice", "UPDATE MSPATINS SET GroupNumber = NULL WHERE SubmissionOrder = 2");
+			m_Db.GetPatient("P1001", -1, ds);
+			Assert.Equal("", ((Patient.InsuranceTblRow)ds.InsuranceTbl.Rows[0]).Contact);
+			Assert.Equal("", ((Patient.InsuranceTblRow)ds.InsuranceTbl.Rows[1]).Group_Number);
+			Assert.Equal("Smith", ((Patient.ProviderTblRow)ds.ProviderTbl.Rows[0]).Last_Name);
 		}
 
 		[Fact]
 		public void CachedPatientReadsMatchTheDatabase()
 		{
+			Sql("PvPractice", "UPDATE LBPLAN SET ContactName = NULL WHERE PlanCode = 'MC01'");
 			m_Db.CachePatientData(true);
 			Patient ds = new Patient();
 			try
@@ -310,6 +319,7 @@ namespace HL7.Tests
 			Assert.Equal("MC01", p.Secondary_Insurance);
 			Assert.Equal("Richard", ((Patient.GuarantorTblRow)Assert.Single(ds.GuarantorTbl.Rows)).First_Name);
 			Assert.Equal("Medicare", ((Patient.InsuranceTblRow)ds.InsuranceTbl.Rows[1]).Name);
+			Assert.Equal("", ((Patient.InsuranceTblRow)ds.InsuranceTbl.Rows[1]).Contact);
 		}
 
 		[Fact]

@@ -3,6 +3,7 @@ using System.Text;
 using System.Data.Odbc;
 using System.Collections;
 using System.Collections.Specialized;
+using System.Runtime.CompilerServices;
 using HL7.Common;
 using HL7.Common.DataSets;
 namespace HL7.DataLayer.PervasiveDL
@@ -160,9 +161,10 @@ namespace HL7.DataLayer.PervasiveDL
 		}
 
 		/// <summary>
-		/// Lazy creation with no lock. Two threads making the first call at the same time could
-		/// each create an instance. All callers share one ODBC connection and one set of caches.
+		/// Lazy creation under the class lock. All callers share one ODBC connection and one set
+		/// of caches, so each public member runs under the instance lock.
 		/// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public static CPatientDemographics GetPDem()
 		{
 			if (Instance == null)
@@ -174,6 +176,7 @@ namespace HL7.DataLayer.PervasiveDL
 		/// Opens the practice database connection.
 		/// </summary>
 		/// <param name="Con"> ODBC connection string </param>
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void SetConnection(string Con)
 		{
 			// Closing first lets the connection string be replaced. ConnectionString cannot be set
@@ -192,6 +195,7 @@ namespace HL7.DataLayer.PervasiveDL
 		/// into memory. Lookups then use that copy until the cache is turned off. When false,
 		/// discards the cached data and returns to per-request queries.
 		/// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void CachePatientData(bool bOn)
 		{
 			
@@ -200,6 +204,10 @@ namespace HL7.DataLayer.PervasiveDL
 			{
         //ADD:2.1
         this.PatientdsCache = new Patient();
+        // A repeated call reloads the lookup tables from scratch.
+        this.hProviderInfo.Clear();
+        this.hPlanInfo.Clear();
+        this.hInsuranceInfo.Clear();
         // Constraints are off so rows can be added without meeting the typed dataset's relations
         // or keys.
         this.PatientdsCache.EnforceConstraints = false;
@@ -287,17 +295,16 @@ namespace HL7.DataLayer.PervasiveDL
 					{
               PlanInfo pi = new PlanInfo();
 							string PlanCode = Reader.GetString((int)PlanColumns.PlanCode);
-							pi.Name = Reader.GetString((int)PlanColumns.PlanName).TrimEnd(TrimChars);
-							pi.Address_1 = Reader.GetString((int)PlanColumns.PlanStreetAddress).TrimEnd(TrimChars);
-							pi.Address_2 = Reader.GetString((int)PlanColumns.PlanStreetAddress2).TrimEnd(TrimChars);
-							pi.City = Reader.GetString((int)PlanColumns.PlanCity).TrimEnd(TrimChars);
-							pi.State = Reader.GetString((int)PlanColumns.PlanState).TrimEnd(TrimChars);
-							pi.Zip_Code = Reader.GetString((int)PlanColumns.PlanZipCode).TrimEnd(TrimChars);
-							pi.Contact = Reader.GetString((int)PlanColumns.ContactName).TrimEnd(TrimChars);
-							pi.Phone = Utils.HL7PhoneNumber(Reader.GetString((int)PlanColumns.PlanPhone).TrimEnd(TrimChars));
+							pi.Name = GetNullableString(Reader, (int)PlanColumns.PlanName);
+							pi.Address_1 = GetNullableString(Reader, (int)PlanColumns.PlanStreetAddress);
+							pi.Address_2 = GetNullableString(Reader, (int)PlanColumns.PlanStreetAddress2);
+							pi.City = GetNullableString(Reader, (int)PlanColumns.PlanCity);
+							pi.State = GetNullableString(Reader, (int)PlanColumns.PlanState);
+							pi.Zip_Code = GetNullableString(Reader, (int)PlanColumns.PlanZipCode);
+							pi.Contact = GetNullableString(Reader, (int)PlanColumns.ContactName);
+							pi.Phone = Utils.HL7PhoneNumber(GetNullableString(Reader, (int)PlanColumns.PlanPhone));
               // Hashtable.Add throws on a duplicate plan code, which aborts caching with a plan
-              // data error. Calling this with true twice without flushing in between also fails
-              // here, because the table is not cleared first.
+              // data error.
               this.hPlanInfo.Add(PlanCode, pi);
 					}
 					
@@ -396,9 +403,12 @@ namespace HL7.DataLayer.PervasiveDL
 			}
 			else
 			{
-				//Flush cached data
-				PatientdsCache.Clear();
-				PatientdsCache.Dispose();
+				//Flush cached data; there is none before caching was first turned on.
+				if (PatientdsCache != null)
+				{
+					PatientdsCache.Clear();
+					PatientdsCache.Dispose();
+				}
 				this.hProviderInfo.Clear();
 				this.hPlanInfo.Clear();
 				this.hInsuranceInfo.Clear();
@@ -415,6 +425,7 @@ namespace HL7.DataLayer.PervasiveDL
 		/// <param name="PatientID">PatientID</param>
 		/// <param name="CaseID">Case ID</param>
 		/// <param name="Patientds">Patient Data Set</param>
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void GetPatient
 			(
 			string PatientID,
@@ -696,9 +707,8 @@ namespace HL7.DataLayer.PervasiveDL
 				{
 				 row.Death_Date = Reader.GetDateTime((int)PatientColumns.DateOfDeath);
 				}
-			  // A null sex code defaults to 1, so a missing value maps to "F", not "U". Here only
-			  // 1 and 2 are mapped, and any other value gives "U".
-			  int numSex = 1;
+			  // Only 1 and 2 are mapped; a null or any other value gives "U".
+			  int numSex = 0;
 			  if(!Reader.IsDBNull((int)PatientColumns.Sex))
 				{
 				 numSex = Reader.GetInt16((int)PatientColumns.Sex);
@@ -1060,12 +1070,11 @@ namespace HL7.DataLayer.PervasiveDL
 				if (m_CachedPatientData)
 				{
 					// This must build the key exactly as the cache loader does: account plus order
-					// digit. The first missing order stops the loop, so a gap at order 2 also
-					// hides order 3.
+					// digit. A missing order is skipped, as the uncached path does.
 					string HashKey = pacctno + phicnum.ToString();
 					if (!this.hInsuranceInfo.ContainsKey(HashKey))
 					{
-						break;
+						continue;
 					}
 					InsuranceInfo ii = (InsuranceInfo) this.hInsuranceInfo[HashKey];
 						insrow.Plan_Effective_Date = ii.CardEffectDate;
@@ -1250,14 +1259,14 @@ namespace HL7.DataLayer.PervasiveDL
                 
 						if (Reader2.Read())
 						{
-							insrows.Name = Reader2.GetString((int)PlanColumns.PlanName).TrimEnd(TrimChars);
-							insrows.Address_1 = Reader2.GetString((int)PlanColumns.PlanStreetAddress).TrimEnd(TrimChars);
-							insrows.Address_2 = Reader2.GetString((int)PlanColumns.PlanStreetAddress2).TrimEnd(TrimChars);
-							insrows.City = Reader2.GetString((int)PlanColumns.PlanCity).TrimEnd(TrimChars);
-							insrows.State = Reader2.GetString((int)PlanColumns.PlanState).TrimEnd(TrimChars);
-							insrows.Zip_Code = Reader2.GetString((int)PlanColumns.PlanZipCode).TrimEnd(TrimChars);
-							insrows.Contact = Reader2.GetString((int)PlanColumns.ContactName).TrimEnd(TrimChars);
-							insrows.Phone = Utils.HL7PhoneNumber(Reader2.GetString((int)PlanColumns.PlanPhone).TrimEnd(TrimChars));
+							insrows.Name = GetNullableString(Reader2, (int)PlanColumns.PlanName);
+							insrows.Address_1 = GetNullableString(Reader2, (int)PlanColumns.PlanStreetAddress);
+							insrows.Address_2 = GetNullableString(Reader2, (int)PlanColumns.PlanStreetAddress2);
+							insrows.City = GetNullableString(Reader2, (int)PlanColumns.PlanCity);
+							insrows.State = GetNullableString(Reader2, (int)PlanColumns.PlanState);
+							insrows.Zip_Code = GetNullableString(Reader2, (int)PlanColumns.PlanZipCode);
+							insrows.Contact = GetNullableString(Reader2, (int)PlanColumns.ContactName);
+							insrows.Phone = Utils.HL7PhoneNumber(GetNullableString(Reader2, (int)PlanColumns.PlanPhone));
 						}
 
 					}
@@ -1314,10 +1323,10 @@ namespace HL7.DataLayer.PervasiveDL
 			if (irow.Plan_Effective_Date <= System.DateTime.Now &&
 				irow.Plan_Expiration_Date > System.DateTime.Now)
 			{
-            // Group number and plan code are read with no null check, so a null in either column
-            // throws out of this method.
+            // A null group number reads as empty; the plan code is read with no null check, so a
+            // null there throws out of this method.
             irow.Group_Number =
-            	Reader.GetString((int)InsuranceColumns.GroupNumber).TrimEnd(TrimChars);
+            	GetNullableString(Reader, (int)InsuranceColumns.GroupNumber);
             irow.PlanID =
             	Reader.GetString((int)InsuranceColumns.PlanCode);
             irow.Code = irow.PlanID;
@@ -1377,20 +1386,23 @@ namespace HL7.DataLayer.PervasiveDL
 		/// <param name="pi">Provider Information Class </param>
 		/// <param name="IsPrimary">true for the attending provider, false for the referring provider</param>
 		/// <returns></returns>
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public bool GetProviderInfo(string ProviderID, ProviderInfo pi, bool IsPrimary)
 		{
 			OdbcDataReader Reader = null;
 
 			Utils.VerifyIdentifier("GetProviderInfo", ProviderID);
+			// The two provider tables may share a code, so the cache key names the table too.
+			string CacheKey = (IsPrimary ? "LBPROVDR:" : "LBRFPROV:") + ProviderID;
 
 			//use cached data if present
 			if (m_CachedPatientData)
 			{
 				// A cache miss falls through to the database. A successful read then adds the
 				// provider to the cache, so the hashtable fills lazily.
-				if (this.hProviderInfo.ContainsKey(ProviderID))
+				if (this.hProviderInfo.ContainsKey(CacheKey))
 				{
-					ProviderInfo cpi = (ProviderInfo)this.hProviderInfo[ProviderID];
+					ProviderInfo cpi = (ProviderInfo)this.hProviderInfo[CacheKey];
 					pi.ResourceCode = cpi.ResourceCode;
 					pi.ResourceCredentials = cpi.ResourceCredentials;
 					pi.ResourceFirstName = cpi.ResourceFirstName;
@@ -1402,9 +1414,7 @@ namespace HL7.DataLayer.PervasiveDL
 			//get the Provider
 			StringBuilder List = new StringBuilder("SELECT ");
 			// Attending providers come from LBPROVDR and referring providers from LBRFPROV. Both
-			// use the same column layout, and the cache is keyed by code only. A referring and an
-			// attending provider with the same code share one cache entry, whichever was read
-			// first.
+			// use the same column layout.
 			if (IsPrimary)
 			{
 				List.Append(Utils.BuildPvColumnList(Enum.GetNames(typeof(ProviderColumns))));
@@ -1426,9 +1436,9 @@ namespace HL7.DataLayer.PervasiveDL
 				if (Reader.Read())
 				{
 					pi.ResourceCode = ProviderID;
-					pi.ResourceFirstName = Reader.GetString((int)ProviderColumns.FirstName).TrimEnd(TrimChars);
-					pi.ResourceLastName = Reader.GetString((int)ProviderColumns.LastName).TrimEnd(TrimChars);
-					pi.ResourceMiddleInitial = Reader.GetString((int)ProviderColumns.MiddleName).TrimEnd(TrimChars);
+					pi.ResourceFirstName = GetNullableString(Reader, (int)ProviderColumns.FirstName);
+					pi.ResourceLastName = GetNullableString(Reader, (int)ProviderColumns.LastName);
+					pi.ResourceMiddleInitial = GetNullableString(Reader, (int)ProviderColumns.MiddleName);
 					pi.ResourceCredentials = "";
 
 
@@ -1443,7 +1453,7 @@ namespace HL7.DataLayer.PervasiveDL
 						cpi.ResourceCredentials = "";
 						// Add follows a failed ContainsKey check on the same instance, so a
 						// duplicate key can only come from concurrent callers.
-						this.hProviderInfo.Add(pi.ResourceCode, cpi);
+						this.hProviderInfo.Add(CacheKey, cpi);
 					}
 					return true;
 				}
@@ -1451,8 +1461,7 @@ namespace HL7.DataLayer.PervasiveDL
 			}
 			catch (Exception e)
 			{
-				// Read errors, including a null name column, are logged and reported as not found.
-				// They are not thrown.
+				// Read errors are logged and reported as not found. They are not thrown.
 				HL7Logging.WriteErrorLogFile("Error retrieving Provider: " + e.Message);
 			}
 			finally
@@ -1465,6 +1474,7 @@ namespace HL7.DataLayer.PervasiveDL
 			return false;
 		}
 
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void GetPatientList(StringCollection Patients)
 		{
 			OdbcDataReader Reader = null;
@@ -1497,6 +1507,16 @@ namespace HL7.DataLayer.PervasiveDL
 					Reader.Close();
 				}
 			}
+		}
+
+		private string GetNullableString(OdbcDataReader Reader, int Index)
+		{
+			string s = "";
+			if (!Reader.IsDBNull(Index))
+			{
+				s = Reader.GetString(Index).TrimEnd(TrimChars);
+			}
+			return s;
 		}
 	}
 }
