@@ -177,6 +177,13 @@ namespace HL7.Tests
 			CMessage failed = (CMessage)Assert.Single(list);
 			Assert.Equal("No answer", failed.ErrorMsg);
 			Assert.Equal("MSH|^~\\&|changed\r", failed.MessageData);
+
+			failed.CompressedMessageData = "O'Brien";
+			m_Db.UpdateMessage(failed, false);
+			m_Db.UpdateMessage(failed, false);
+			list.Clear();
+			m_Db.GetFailedMessagesForConnection("Lab", eMessageDirection.Outbound, list);
+			Assert.Equal("O'Brien", ((CMessage)Assert.Single(list)).CompressedMessageData);
 		}
 
 		[Fact]
@@ -196,6 +203,7 @@ namespace HL7.Tests
 			Assert.Equal("Jane", ((Patient.GuarantorTblRow)ds.GuarantorTbl.Rows[0]).First_Name);
 			Assert.Equal(2, ds.InsuranceTbl.Rows.Count);
 			Assert.Equal("Blue Shield of Illinois", ((Patient.InsuranceTblRow)ds.InsuranceTbl.Rows[0]).Name);
+			Assert.Equal("BC1234567", ((Patient.InsuranceTblRow)ds.InsuranceTbl.Rows[0]).Policy_Number);
 			Assert.Equal(2, ds.ProviderTbl.Rows.Count);
 			Assert.Equal("Jones", ((Patient.ProviderTblRow)ds.ProviderTbl.Rows[1]).Last_Name);
 
@@ -208,14 +216,21 @@ namespace HL7.Tests
 		{
 			TestData.Scalar(m_Practice, "INSERT INTO MWCAS ([Chart Number], [Case Number], [Insurance Carrier #1], [Date Modified], [Assigned Provider]) " +
 				"VALUES ('DOEJO000', 5, 'AETNA', '2026-06-01', 'DR1')");
-			foreach (int[] optionAndCase in new int[][] { new int[] { 2, 1 }, new int[] { 3, 5 } })
+			foreach (bool cached in new bool[] { false, true })
 			{
-				TestData.Scalar(m_Practice, "UPDATE MWOPT SET [Case Default] = " + optionAndCase[0]);
-				Patient ds = new Patient();
-				m_Db.GetPatient("DOEJO000", -1, ds);
-				Patient.PatientTblRow p = (Patient.PatientTblRow)ds.PatientTbl.Rows[0];
-				Assert.Equal(optionAndCase[1], p.CaseID);
-				Assert.Equal(optionAndCase[1] == 1 ? "BCBS" : "AETNA", p.Primary_Insurance);
+				foreach (int[] optionAndCase in new int[][] { new int[] { 0, 1 }, new int[] { 2, 1 }, new int[] { 3, 5 } })
+				{
+					TestData.Scalar(m_Practice, "UPDATE MWOPT SET [Case Default] = " + optionAndCase[0]);
+					m_Db.CachePatientData(cached);
+					Patient ds = new Patient();
+					m_Db.GetPatient("DOEJO000", -1, ds);
+					Patient.PatientTblRow p = (Patient.PatientTblRow)ds.PatientTbl.Rows[0];
+					Assert.Equal(optionAndCase[1], p.CaseID);
+					Assert.Equal(optionAndCase[1] == 1 ? "BCBS" : "AETNA", p.Primary_Insurance);
+					m_Db.GetPatient("DOEJO000", 6 - optionAndCase[1], ds);
+					Assert.Equal(6 - optionAndCase[1], ((Patient.PatientTblRow)ds.PatientTbl.Rows[0]).CaseID);
+					m_Db.CachePatientData(false);
+				}
 			}
 		}
 
@@ -249,6 +264,16 @@ namespace HL7.Tests
 			// Mondays 14 and 21; Wednesday 16 is an exception.
 			Assert.Equal(2, repeating.InstanceTbl.Rows.Count);
 			Assert.Equal(new DateTime(2026, 12, 21).ToShortDateString(), ((Appointment.InstanceTblRow)repeating.InstanceTbl.Rows[1]).Start_Date);
+
+			// Repeats that end within the window: weekly on Tuesday the 15th, monthly on the 20th
+			// ending the 15th.
+			TestData.Scalar(m_Practice, "INSERT INTO OHRPT VALUES (202, '2026-12-01', '2026-12-15', '10:30:00', 15, 'DOEJA000', 'DR1', '', 'FU', '', 'Weekly', 1, 'MoWe', '')");
+			TestData.Scalar(m_Practice, "INSERT INTO OHRPT VALUES (203, '2026-11-01', '2026-12-15', '10:30:00', 15, 'DOEJA000', 'DR1', '', 'FU', '', 'Monthly', 1, 'T20', '')");
+			repeating = new Appointment();
+			Assert.True(m_Db.GetRepeatingAppointment(202, window, repeating));
+			Assert.Equal(new DateTime(2026, 12, 14).ToShortDateString(), ((Appointment.InstanceTblRow)Assert.Single(repeating.InstanceTbl.Rows)).Start_Date);
+			window.End = new DateTime(2026, 12, 31, 23, 0, 0);
+			Assert.False(m_Db.GetRepeatingAppointment(203, window, new Appointment()));
 		}
 
 		[Fact]

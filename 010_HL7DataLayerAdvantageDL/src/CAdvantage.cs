@@ -1063,10 +1063,9 @@ namespace HL7.DataLayer.AdvantageDL
 			
 			//holds the table name
 			SQLUpdate = new StringBuilder("UPDATE HL7MessageData");
-			// This writes the escaped text back into the caller's object. Calling it again on the
-			// same CMessage escapes the already-escaped text a second time.
-			Message.CompressedMessageData = Utils.Escape(Message.CompressedMessageData);
-			SQLUpdate.Append(" SET " + "Message='" + Message.CompressedMessageData + "'");
+			// The escaped text stays local, so the caller's message keeps its data.
+			string EscapedMessageData = Utils.Escape(Message.CompressedMessageData);
+			SQLUpdate.Append(" SET " + "Message='" + EscapedMessageData + "'");
 			SQLUpdate.Append(" WHERE ID='" + SqlText(Message.MessageDataID) + "'");
 			
 			//set up the query

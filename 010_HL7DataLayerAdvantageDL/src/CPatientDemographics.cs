@@ -99,8 +99,9 @@ namespace HL7.DataLayer.AdvantageDL
 						GetPatientRow(PatientdsCache, Reader, "");
 					}
 				}
-				catch (Exception)
+				catch (Exception ex)
 				{
+					throw new HL7DBException("CachePatientData", ex);
 				}
 				finally
 				{
@@ -127,15 +128,18 @@ namespace HL7.DataLayer.AdvantageDL
 					{
 						CPatientCase Case = new CPatientCase();
 						Case.ChartNumber = GetNullableString(Reader, 0);
-						// Cases are cached by chart number, so only the first case returned for
-						// each patient is kept. Later cases for the same chart are skipped, and
-						// the default-case option plays no part in which one is kept.
-						if (!CaseCache.ContainsKey(Case.ChartNumber))
+						if (!Reader.IsDBNull(18))
+							Case.DateModified = Reader.GetDateTime(18);
+						Case.CaseNumber = Reader.GetInt32(1);
+						// Cases are cached by chart number. A later case of the same chart
+						// replaces the kept one when the default-case option prefers it, by the
+						// rules GetPatientCase applies.
+						CPatientCase Kept = (CPatientCase)CaseCache[Case.ChartNumber];
+						if (Kept == null
+							|| (DefaultCaseCache == (int)DefaultCase_Option.DefaultCaseLatestModified && Case.DateModified > Kept.DateModified)
+							|| ((DefaultCaseCache == (int)DefaultCase_Option.DefaultCaseNone || DefaultCaseCache == (int)DefaultCase_Option.DefaultCaseLowestNo) && Case.CaseNumber < Kept.CaseNumber)
+							|| (DefaultCaseCache == (int)DefaultCase_Option.DefaultCaseHighestNo && Case.CaseNumber > Kept.CaseNumber))
 						{
-							if (!Reader.IsDBNull(18))
-								Case.DateModified = Reader.GetDateTime(18);
-                            
-							Case.CaseNumber = Reader.GetInt32(1);
 							Case.Guarantor = GetNullableString(Reader, 2);
 							Case.InsuranceCarrier1 = GetNullableString(Reader, 3);
 							Case.InsuranceCarrier2 = GetNullableString(Reader, 4);
@@ -167,7 +171,7 @@ namespace HL7.DataLayer.AdvantageDL
 							if (Case.AssignedProvider == Case.ReferringProvider)
 								Case.ReferringProvider = "";
                             
-							CaseCache.Add(Case.ChartNumber, Case);
+							CaseCache[Case.ChartNumber] = Case;
 						}
 					}
 				}
@@ -185,10 +189,12 @@ namespace HL7.DataLayer.AdvantageDL
 			}
 			else
 			{   // Flush the cache
-				// This branch works on the cache built by an earlier call with true. Calling it
-				// with false first reaches a null PatientdsCache.
-				PatientdsCache.Clear();
-				PatientdsCache.Dispose();
+				// There is no patient cache before the first call with true.
+				if (PatientdsCache != null)
+				{
+					PatientdsCache.Clear();
+					PatientdsCache.Dispose();
+				}
 				CaseCache.Clear();
 			}
 			// The flag is set only after both loads finish. While loading, GetPatientRow must
@@ -565,7 +571,9 @@ namespace HL7.DataLayer.AdvantageDL
 					irow.Insured_Birth_Date = DateTime.MinValue;
 					irow.Insured_Address_1 = "";
 					irow.Insured_Address_2 = "";
-					irow.Policy_Number = "";
+					// The policy number comes from the case; only a missing one is blanked.
+					if (irow.IsPolicy_NumberNull())
+						irow.Policy_Number = "";
 				}
 				else
 				{
@@ -740,7 +748,8 @@ namespace HL7.DataLayer.AdvantageDL
 			if (m_CachedPatientData)
 			{
 				Cache = (CPatientCase)CaseCache[ID];
-				if (Cache != null)
+				// A requested case other than the cached one is read from the database.
+				if (Cache != null && (CaseID == -1 || Cache.CaseNumber == CaseID))
 				{
 					cp.AssignedProvider = Cache.AssignedProvider;
 					cp.CaseNumber = Cache.CaseNumber;
@@ -812,6 +821,7 @@ namespace HL7.DataLayer.AdvantageDL
 									continue; 
 								break;
 							}
+							case (int)DefaultCase_Option.DefaultCaseNone: 
 							case (int)DefaultCase_Option.DefaultCaseLowestNo: 
 							{
 								if (CN > cp.CaseNumber)

@@ -756,6 +756,8 @@ namespace HL7.DataLayer.AdvantageDL
 					dtPtr = dtPtr.AddDays(1);
 					if (dtPtr.Date > WindowEnd.Date)
 						return;
+					if (dtPtr.Date > EndDate.Date)
+						return;
 
 					// Reaching Sunday ends the week, which is where the skip is applied.
 					if (dtPtr.DayOfWeek == DayOfWeek.Sunday)
@@ -797,6 +799,8 @@ namespace HL7.DataLayer.AdvantageDL
 					}
 					dtPtr = dtPtr.AddDays(1);
 					if (dtPtr.Date > WindowEnd.Date)
+						return;
+					if (dtPtr.Date > EndDate.Date)
 						return;
 
 					// On each first of the month, Skips-1 months are skipped, so Skips 3 lands on
@@ -845,6 +849,8 @@ namespace HL7.DataLayer.AdvantageDL
 					}
 					dtPtr = dtPtr.AddDays(1);
 					if (dtPtr.Date > WindowEnd.Date)
+						return;
+					if (dtPtr.Date > EndDate.Date)
 						return;
 
 					if (dtPtr.Day == 1)

@@ -417,6 +417,7 @@ namespace HL7.DataLayer.AdvantageDL
             {
                 if (Reader != null) Reader.Close();
                 Command.Connection.Close();
+                Command.Dispose();
             }
         }
 

@@ -122,7 +122,7 @@ namespace HL7.DataLayer.AdvantageDL
 					RunScripts(strMessagesScript, tempConnection);
 
 					// Index creation errors are swallowed so an existing or failed index does not
-					// abort setup; RunScripts also only logs errors, so this catch seldom fires.
+					// abort setup.
 					try
 					{
 						// Both tags go into the same HL7Messages.adi index file, one on ID and one
@@ -172,8 +172,8 @@ namespace HL7.DataLayer.AdvantageDL
 			
 		}
 		/// <summary>
-		/// Runs each non-empty statement on its own open/close cycle. A failing statement is only
-		/// logged, so callers never see a create error and the remaining statements still run.
+		/// Runs each non-empty statement on its own open/close cycle. A failing statement is logged
+		/// and thrown, so callers see the create error.
 		/// </summary>
 		private void RunScripts(string[] script, AdsConnection tempConnection)
 		{
@@ -192,6 +192,7 @@ namespace HL7.DataLayer.AdvantageDL
 					catch(Exception ex)
 					{
 						HL7Logging.WriteErrorLogFile("Error creating tables. " + ex.Message);
+						throw new HL7DBException("Error creating tables. " + ex.Message, ex);
 					}
 					finally
 					{
