@@ -274,6 +274,8 @@ namespace HL7.Tests
 			Assert.Equal(new DateTime(2026, 12, 14).ToShortDateString(), ((Appointment.InstanceTblRow)Assert.Single(repeating.InstanceTbl.Rows)).Start_Date);
 			window.End = new DateTime(2026, 12, 31, 23, 0, 0);
 			Assert.False(m_Db.GetRepeatingAppointment(203, window, new Appointment()));
+			TestData.Scalar(m_Practice, "INSERT INTO OHRPT VALUES (204, '2026-12-01', NULL, '10:30:00', 15, 'DOEJA000', 'DR1', '', 'FU', '', 'Weekly', 1, 'MoWe', '')");
+			Assert.True(m_Db.GetRepeatingAppointment(204, window, new Appointment()));
 		}
 
 		[Fact]
