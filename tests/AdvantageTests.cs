@@ -294,7 +294,7 @@ namespace HL7.Tests
 			Assert.Equal(1, m_Db.GetMessageTransferCount(from, to, "Lab", true));
 			Assert.Equal(0, m_Db.GetMessageTransferCount(from, to, "Other", true));
 			Assert.Equal(0, m_Db.GetMessageTransferCount(from, to, "", false));
-			Assert.Equal(0, m_Db.GetMessageTransferCount(new DateTime(2026, 12, 12), to, "", true));
+			Assert.Equal(0, m_Db.GetMessageTransferCount(new DateTime(2026, 12, 11), to, "", true));
 			Assert.Equal(1, m_Db.GetMessageConversionCount(from, to, "Lab", 0, eHL7EventType.A04, true));
 			Assert.Equal(0, m_Db.GetMessageConversionCount(from, to, "Lab", 0, eHL7EventType.A08, true));
 

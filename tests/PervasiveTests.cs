@@ -351,6 +351,7 @@ namespace HL7.Tests
 			Assert.Equal(1, m_Db.GetMessageTransferCount(from, to, "Lab", true));
 			Assert.Equal(1, m_Db.GetMessageTransferCount(from, to, "Lab", false));
 			Assert.Equal(0, m_Db.GetMessageTransferCount(from.AddDays(-5), from.AddDays(-2), "", true));
+			Assert.Equal(0, m_Db.GetMessageTransferCount(from.AddDays(1), from.AddDays(2), "", true));
 			Assert.Equal(2, m_Db.GetMessageConversionCount(from, to, "Lab", 0, eHL7EventType.A04, true));
 			Assert.Equal(0, m_Db.GetMessageConversionCount(from, to, "Lab", 0, eHL7EventType.A08, true));
 			Assert.Equal(1, m_Db.GetMessageConversionCount(from, to, "Lab", 1, eHL7EventType.A04, true));

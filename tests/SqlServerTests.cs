@@ -195,6 +195,7 @@ namespace HL7.Tests
 			Assert.Equal("Robert", ((Patient.GuarantorTblRow)ds.GuarantorTbl.Rows[0]).First_Name);
 			Assert.Equal(2, ds.InsuranceTbl.Rows.Count);
 			Assert.Equal("Prairie Mutual Insurance", ((Patient.InsuranceTblRow)ds.InsuranceTbl.Rows[0]).Name);
+			Assert.Equal("PM7788001", ((Patient.InsuranceTblRow)ds.InsuranceTbl.Rows[0]).Policy_Number);
 			Assert.Equal(2, ds.ProviderTbl.Rows.Count);
 
 			m_Db.GetPatient("SMITHMA0", -1, ds);
@@ -244,11 +245,11 @@ namespace HL7.Tests
 			NewMessage(S12Trigger, eMessageDirection.Outbound, eMessageStatus.ProcessedSucessfully);
 			NewMessage(S12Trigger, eMessageDirection.Inbound, eMessageStatus.ProcessedSucessfully);
 			m_Db.SetTriggerStatus(S12Trigger, eTriggerStatus.ProcessedSucessfully);
-			DateTime from = new DateTime(2025, 5, 30), to = DateTime.Now.AddDays(1);
+			DateTime from = new DateTime(2025, 5, 30, 12, 0, 0), to = DateTime.Now.AddDays(1);
 
 			Assert.Equal(1, m_Db.GetMessageTransferCount(from, to, "Lab", true));
 			Assert.Equal(0, m_Db.GetMessageTransferCount(from, to, "Lab", false));
-			Assert.Equal(0, m_Db.GetMessageTransferCount(new DateTime(2025, 6, 1), to, "", true));
+			Assert.Equal(0, m_Db.GetMessageTransferCount(new DateTime(2025, 5, 31), to, "", true));
 			Assert.Equal(1, m_Db.GetMessageConversionCount(from, to, "", 0, eHL7EventType.S12, true));
 			Assert.Equal(0, m_Db.GetMessageConversionCount(from, to, "", 0, eHL7EventType.A04, true));
 			Assert.Equal(1, m_Db.GetMessageConversionCount(DateTime.Today, to, "Lab", 1, eHL7EventType.P03, true));

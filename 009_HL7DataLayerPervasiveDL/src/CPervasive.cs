@@ -559,7 +559,7 @@ namespace HL7.DataLayer.PervasiveDL
 		/// <summary>
 		/// Outbound (0) counts join the trigger and filter on its CreateDt and event type; a
 		/// failed outbound count reads the trigger table alone. Inbound counts filter on xferDate.
-		/// The window opens a day before Sd; an empty ConName counts every connection.
+		/// The window opens at the start of Sd's day; an empty ConName counts every connection.
 		/// </summary>
 		public int GetMessageConversionCount(DateTime Sd, DateTime Ed, string ConName, int Direction, eHL7EventType eType, Boolean SuccessfulFlag)
 		{
@@ -592,14 +592,14 @@ namespace HL7.DataLayer.PervasiveDL
 					Sql.Append(SuccessfulFlag ? " AND m.Status = 1" : " AND m.Status > 1");
 			}
 			Sql.Append(Direction == 0 ? " AND t.CreateDt BETWEEN ? AND ?" : " AND m.xferDate BETWEEN ? AND ?");
-			Values.Add(Sd.AddDays(-1));
+			Values.Add(Sd.Date);
 			Values.Add(Ed);
 			return RunScalar(Command(Sql.ToString(), Values.ToArray()), "GetMessageConversionCount");
 		}
 
 		/// <summary>
 		/// Counts outbound messages by their trigger's CreateDt: status 1 as successful, above 1 as
-		/// failed. The window opens a day before Sd; an empty ConName counts every connection.
+		/// failed. The window opens at the start of Sd's day; an empty ConName counts every connection.
 		/// </summary>
 		public int GetMessageTransferCount(DateTime Sd, DateTime Ed, string ConName, Boolean SuccessfulFlag)
 		{
@@ -612,7 +612,7 @@ namespace HL7.DataLayer.PervasiveDL
 			}
 			Sql.Append(SuccessfulFlag ? " AND m.Status = 1" : " AND m.Status > 1");
 			Sql.Append(" AND t.CreateDt BETWEEN ? AND ?");
-			Values.Add(Sd.AddDays(-1));
+			Values.Add(Sd.Date);
 			Values.Add(Ed);
 			return RunScalar(Command(Sql.ToString(), Values.ToArray()), "GetMessageTransferCount");
 		}

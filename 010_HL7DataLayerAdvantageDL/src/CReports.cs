@@ -30,8 +30,8 @@ namespace HL7.DataLayer.AdvantageDL
 		}
 
 		/// <summary>
-		/// Outbound messages whose trigger was created in the window; the window opens one day
-		/// before Sd. Status 1 counts as success and above 1 as failure.
+		/// Outbound messages whose trigger was created in the window; the window opens at the
+		/// start of Sd's day. Status 1 counts as success and above 1 as failure.
 		/// </summary>
 		public int GetMessageTransferCount(DateTime Sd, DateTime Ed, string ConName, bool SuccessfulFlag)
 		{
@@ -92,7 +92,7 @@ namespace HL7.DataLayer.AdvantageDL
 
 		private int RunCount(string Name, AdsCommand cmd, DateTime Sd, DateTime Ed, string ConName)
 		{
-			cmd.Parameters.Add(new AdsParameter("StartDate", Utils.AdvDTString(Sd.AddDays(-1))));
+			cmd.Parameters.Add(new AdsParameter("StartDate", Utils.AdvDTString(Sd.Date)));
 			cmd.Parameters.Add(new AdsParameter("EndDate", Utils.AdvDTString(Ed)));
 			if (ConName != "")
 				cmd.Parameters.Add(new AdsParameter("Connection", ConName ?? ""));

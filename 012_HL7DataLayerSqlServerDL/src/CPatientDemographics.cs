@@ -440,7 +440,10 @@ namespace HL7.DataLayer.SqlServerDL
 					irow.Insured_Birth_Date = DateTime.MinValue; 
 					irow.Insured_Address_1 = "";
 					irow.Insured_Address_2 = "";
-					irow.Policy_Number = "";
+					// The policy number comes from the patient record; only a missing one is
+					// blanked.
+					if (irow.IsPolicy_NumberNull())
+						irow.Policy_Number = "";
 				}
 				else
 				{

@@ -46,9 +46,9 @@ namespace HL7.DataLayer.SqlServerDL
       {
          Int32 iCount = 0;
          StringBuilder sb = new StringBuilder();
-         // The start date is moved back one day before formatting, so the window opens a full day
-         // earlier than Sd; BETWEEN includes both end points.
-         Sd = Sd.AddDays(-1);
+         // The window opens at the start of Sd's day, so the whole start day counts whatever its
+         // time of day; BETWEEN includes both end points.
+         Sd = Sd.Date;
          string fd = HL7.Common.Utils.SqlDTString(Sd);
          string td = HL7.Common.Utils.SqlDTString(Ed);
 
@@ -109,9 +109,9 @@ namespace HL7.DataLayer.SqlServerDL
          Int32 iCount = 0;
          SqlDataReader dr = null;
          StringBuilder sb = new StringBuilder();
-         // Widened by one day as in GetMessageTransferCount, so both reports cover the same window
-         // for the same dates.
-         Sd = Sd.AddDays(-1);
+         // Opened at the start of Sd's day as in GetMessageTransferCount, so both reports cover the
+         // same window for the same dates.
+         Sd = Sd.Date;
          string fd = HL7.Common.Utils.SqlDTString(Sd);
          string td = HL7.Common.Utils.SqlDTString(Ed);
 

@@ -510,7 +510,7 @@ namespace HL7.DataLayer.SqlServerDL
 
 		/// <summary>
 		/// An empty ID gets a new GUID. CreateDt is always the current time, whatever the trigger
-		/// carries. A MinValue LastProcessedDt is stored as NULL.
+		/// carries. A null ErrorMsg and a MinValue LastProcessedDt are stored as NULL.
 		/// </summary>
 		public void CreateTrigger(CTrigger Trigger)
 		{
@@ -529,7 +529,10 @@ namespace HL7.DataLayer.SqlServerDL
 			row.CaseID = Trigger.CaseID;
 			row.CharID = Trigger.CharID;
 			row.CreateDt = DateTime.Now;
-			row.ErrorMsg = Trigger.ErrorMsg;
+			if (Trigger.ErrorMsg != null)
+			{
+				row.ErrorMsg = Trigger.ErrorMsg;
+			}
 			row.EventType = (int)Trigger.EventType;
 			row.HL7MsgType = (int)Trigger.HL7MsgType;
 			row.IntID = Trigger.IntID;
