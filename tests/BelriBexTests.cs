@@ -223,6 +223,29 @@ namespace HL7.Tests
 			Assert.EndsWith(": [I] second", lines[2]);
 		}
 
+		[Fact]
+		public void TwoThreadsLoggingToTheirOwnFilesEachWriteOnlyTheirOwn()
+		{
+			string[] names = { "a.log", "b.log" };
+			System.Threading.Thread[] threads = new System.Threading.Thread[2];
+			for (int i = 0; i < 2; i++)
+			{
+				LogFile file = new LogFile(m_Dir, names[i]);
+				string text = names[i];
+				threads[i] = new System.Threading.Thread(() =>
+				{
+					for (int j = 0; j < 1000; j++)
+						LogToFile.Instance.AddMessage(new LogMessage(text), file);
+				});
+			}
+			foreach (System.Threading.Thread t in threads)
+				t.Start();
+			foreach (System.Threading.Thread t in threads)
+				t.Join();
+			foreach (string name in names)
+				Assert.All(File.ReadAllLines(Path.Combine(m_Dir, name)), line => Assert.True(line == "" || line.EndsWith("[I] " + name)));
+		}
+
 		#endregion
 	}
 }

@@ -81,16 +81,18 @@ namespace BelriBex.Shared.Logging
         /// The file is opened in append mode for every message and closed again, and it is created
         /// if it is missing. Its directory must already exist, or File.Open throws.
         /// </summary>
-        private void WriteMessage(LogMessage message)
+        private void WriteMessage(LogMessage message, LogFile logFile)
         {
-            // Add Log to file
-            lock (_logFile)
+            // Add Log to file. One lock serves every LogFile, so two instances naming the same
+            // file never write at once.
+            lock (_syncRoot)
             {
-                using (StreamWriter writer = new StreamWriter(File.Open(_logFile.FilePath + "\\" + _logFile.FileName, FileMode.Append, FileAccess.Write)))
+                using (StreamWriter writer = new StreamWriter(File.Open(logFile.FilePath + "\\" + logFile.FileName, FileMode.Append, FileAccess.Write)))
                 {
                     // DateTime.Now.ToString() uses the current culture, so the timestamp format
                     // depends on the machine settings.
-                    writer.WriteLine(System.DateTime.Now.ToString() + ": " + _messageTypeFlags[(int)message.MessageType] + " " + message.MessageText);
+                    string timestamp = logFile.Timestamp ? System.DateTime.Now.ToString() + ": " : "";
+                    writer.WriteLine(timestamp + _messageTypeFlags[(int)message.MessageType] + " " + message.MessageText);
                     // The blank line separates one entry from the next.
                     writer.WriteLine();
                 }
@@ -112,20 +114,28 @@ namespace BelriBex.Shared.Logging
             }
 
             // Pre-set conditions
-            if (message.MessageText.Length == 0)
+            if (String.IsNullOrEmpty(message.MessageText))
             {
                 return;
             }
 
             // Add message over Logger instance
-            if (_logFile == null)
+            LogFile logFile = _logFile;
+            if (logFile == null)
             {
-                // Created only on first use and kept after that. A GUID-named default file is
-                // therefore generated once and reused for the rest of the process.
-                _logFile = new LogFile();
+                // Created only on first use, under the lock, and kept after that. A GUID-named
+                // default file is therefore generated once and reused for the rest of the process.
+                lock (_syncRoot)
+                {
+                    if (_logFile == null)
+                    {
+                        _logFile = new LogFile();
+                    }
+                    logFile = _logFile;
+                }
             }
 
-            WriteMessage(message);
+            WriteMessage(message, logFile);
         }
 
         /// <summary>
@@ -157,7 +167,7 @@ namespace BelriBex.Shared.Logging
             }
 
             // Pre-set conditions
-            if (message.MessageText.Length == 0)
+            if (String.IsNullOrEmpty(message.MessageText))
             {
                 return;
             }
@@ -166,7 +176,7 @@ namespace BelriBex.Shared.Logging
             // to this file.
             _logFile = logFile;
 
-            WriteMessage(message);
+            WriteMessage(message, logFile);
         }
     }
 }
