@@ -116,6 +116,13 @@ namespace HL7.Tests
 			init.ApplicationID = "NonPOMIS";
 			Assert.Equal(DatabaseProvider.other, init.GetDatabaseProvider());
 
+			string common = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+			init.ApplicationID = "Lytec";
+			init.ApplicationVersion = "10.5000.123";
+			Assert.Equal(common + "\\Lytec\\10.5000.123", init.ApplicationDataDirectory);
+			init.ApplicationVersion = "";
+			Assert.Equal(common + "\\Lytec\\", init.ApplicationDataDirectory);
+
 			System.Data.IDbConnection ads = DataAccessTasks.CreateDbConnection("Data Source=x.db", DatabaseProvider.Medisoft);
 			Assert.IsType<AdsConnection>(ads);
 			Assert.Equal(System.Data.ConnectionState.Closed, ads.State);

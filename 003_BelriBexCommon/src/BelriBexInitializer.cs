@@ -256,21 +256,21 @@ namespace BelriBex.Common
 			{
 				if (!noPracticeDBConnection)
 				{
-					// Setup the connection object
-					System.Data.IDbConnection practiceDBConnection = 
-						BelriBex.Shared.DataAccess.DataAccessTasks.CreateDbConnection(PracticeDBConnectionString, this.GetDatabaseProvider());
-					// Open is expected to throw on failure. The state check below records the case
-					// where it returns without an open connection.
-					practiceDBConnection.Open();
-					if (practiceDBConnection.State != System.Data.ConnectionState.Open)
+					// Setup the connection object; it is disposed on every path.
+					using (System.Data.IDbConnection practiceDBConnection = 
+						BelriBex.Shared.DataAccess.DataAccessTasks.CreateDbConnection(PracticeDBConnectionString, this.GetDatabaseProvider()))
 					{
-						errorMessages.Append("Practice DB Connection would not open. ");						
-					}
-					// The connection is closed on the normal path. If Open or Close throws, the
-					// catch below does not close it.
-					if (practiceDBConnection.State != System.Data.ConnectionState.Closed)
-					{
-						practiceDBConnection.Close();
+						// Open is expected to throw on failure. The state check below records the
+						// case where it returns without an open connection.
+						practiceDBConnection.Open();
+						if (practiceDBConnection.State != System.Data.ConnectionState.Open)
+						{
+							errorMessages.Append("Practice DB Connection would not open. ");						
+						}
+						if (practiceDBConnection.State != System.Data.ConnectionState.Closed)
+						{
+							practiceDBConnection.Close();
+						}
 					}
 				}
 				else
@@ -284,16 +284,18 @@ namespace BelriBex.Common
 				if (!noSharedDBConnection)
 				{
 					// Setup the connection object
-					System.Data.IDbConnection sharedDBConnection = 
-						BelriBex.Shared.DataAccess.DataAccessTasks.CreateDbConnection(SharedDBConnectionString, this.GetDatabaseProvider());
-					sharedDBConnection.Open();
-					if (sharedDBConnection.State != System.Data.ConnectionState.Open)
+					using (System.Data.IDbConnection sharedDBConnection = 
+						BelriBex.Shared.DataAccess.DataAccessTasks.CreateDbConnection(SharedDBConnectionString, this.GetDatabaseProvider()))
 					{
-						errorMessages.Append("Shared DB Connection would not open. ");						
-					}
-					if (sharedDBConnection.State != System.Data.ConnectionState.Closed)
-					{
-						sharedDBConnection.Close();
+						sharedDBConnection.Open();
+						if (sharedDBConnection.State != System.Data.ConnectionState.Open)
+						{
+							errorMessages.Append("Shared DB Connection would not open. ");						
+						}
+						if (sharedDBConnection.State != System.Data.ConnectionState.Closed)
+						{
+							sharedDBConnection.Close();
+						}
 					}
 				}
 				else
@@ -301,9 +303,12 @@ namespace BelriBex.Common
 					errorMessages.Append("No Shared DB ConnectionString. ");
 				}
 
-				// This replaces any earlier error with one built from the collected messages, even
-				// when there are none.
-				HandleException( errorMessages.ToString() );
+				// This replaces any earlier error with one built from the collected messages; with
+				// none, no error is left.
+				if (errorMessages.Length > 0)
+					HandleException( errorMessages.ToString() );
+				else
+					ClearError();
 			}
 			catch (System.Exception ex)
 			{
@@ -390,11 +395,10 @@ namespace BelriBex.Common
 					index = _applicationVersion.Length;
 				}
 
-				// This skips the first character, the optional leading letter. "a10.5000.123"
-				// gives "10.5000.123", and "a10 SP1" gives "10". It assumes a leading character
-				// exists: an empty version gives Substring(1, -1), which throws
-				// ArgumentOutOfRangeException.
-				string majorVersion = _applicationVersion.Substring(1, index -1);
+				// This skips the optional leading letter. "a10.5000.123" and "10.5000.123" give
+				// "10.5000.123", and "a10 SP1" gives "10"; an empty version gives "".
+				int start = (index > 0 && Char.IsLetter(_applicationVersion[0])) ? 1 : 0;
+				string majorVersion = _applicationVersion.Substring(start, index - start);
 				string lcAppId = _applicationID.ToLower();
 				switch (lcAppId)
 				{
