@@ -158,7 +158,7 @@ namespace HL7.Administration
                     return false;
                 }
                 int dbBuf = 256;
-                StringBuilder result2 = new StringBuilder(dbBuf);
+                StringBuilder dbName = new StringBuilder(dbBuf);
                 // Database names are fetched by sequence 1 through dbs inclusive. They are
                 // compared without regard to case.
                 for (int i = 1; i <= dbs; i++)
@@ -166,7 +166,7 @@ namespace HL7.Administration
                     // Reset on each pass because the previous call overwrote it through the out
                     // parameter.
                     dbBuf = 256;
-                    dsnResult = PvGetDbName(Handle, i, out dbBuf, result2);
+                    dsnResult = PvGetDbName(Handle, i, out dbBuf, dbName);
                     if (dsnResult != 0)
                     {
                         HL7Logging.WriteErrorLogFile("Unable to retrieve Pervasive Database Name.");
@@ -175,7 +175,7 @@ namespace HL7.Administration
                         PvFreeDbNamesData(Handle);
                         return false;
                     }
-                    string dbItem = result2.ToString();
+                    string dbItem = dbName.ToString();
                     if (dbItem.ToUpper() == li.CompositeDbName.ToUpper())
                         dbexists = true;
                 }
@@ -233,11 +233,11 @@ namespace HL7.Administration
 		{
             Hashtable workstations = new Hashtable();
             RegistryKey loc_machine = Registry.LocalMachine;
-            RegistryKey wwrkstationPaths = loc_machine.OpenSubKey("Software\\National Data\\Concept\\WorkStation");
-            if (wwrkstationPaths == null)
+            RegistryKey workstationPaths = loc_machine.OpenSubKey("Software\\National Data\\Concept\\WorkStation");
+            if (workstationPaths == null)
                 return;
-            string[] worksubkeys = wwrkstationPaths.GetSubKeyNames();
-            wwrkstationPaths.Close();
+            string[] worksubkeys = workstationPaths.GetSubKeyNames();
+            workstationPaths.Close();
             foreach (string key in worksubkeys)
             {
                 RegistryKey wpaths = Registry.LocalMachine.OpenSubKey("Software\\National Data\\Concept\\WorkStation\\" + key);
