@@ -192,9 +192,7 @@ namespace HL7.Administration
                 }
                 if (!dbexists)
                 {
-                    string DictPath = li.DictPath;
-                    string DataPath = li.DataPath;
-                    dsnResult = PvCreateDatabase(Handle, li.CompositeDbName, DictPath, DataPath, 0);
+                    dsnResult = PvCreateDatabase(Handle, li.CompositeDbName, li.DictPath, li.DataPath, 0);
                     if (dsnResult != 0)
                     {
                         HL7Logging.WriteErrorLogFile("Unable to create Pervasive Database reference: " + cat);
@@ -232,8 +230,7 @@ namespace HL7.Administration
 		public void GetConceptPracticeInfoList(ArrayList ConceptPractices)
 		{
             Hashtable workstations = new Hashtable();
-            RegistryKey loc_machine = Registry.LocalMachine;
-            RegistryKey workstationPaths = loc_machine.OpenSubKey("Software\\National Data\\Concept\\WorkStation");
+            RegistryKey workstationPaths = Registry.LocalMachine.OpenSubKey("Software\\National Data\\Concept\\WorkStation");
             if (workstationPaths == null)
                 return;
             string[] worksubkeys = workstationPaths.GetSubKeyNames();
