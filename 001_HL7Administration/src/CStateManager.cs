@@ -247,8 +247,7 @@ namespace HL7.Administration
 			ci.Database=m_PracticeDatabaseName;
 			ci.Server = m_ServerName;
 			ci.TargetOutputPort = iTargetOutputPort;
-			bool b =DLMain.GetDB().CheckPortConflicts(ci, ref PracName);
-			if(b)
+			if(DLMain.GetDB().CheckPortConflicts(ci, ref PracName))
 			{
 				HL7MessageBox.Show("The port " + iTargetOutputPort.ToString() + " is already in use by another active connection:\r\n" + PracName+  @"
 

@@ -1347,8 +1347,7 @@ namespace HL7.Administration
 
 		private bool CheckRequiredFilesExist ()
 		{
-		   bool res = true; 
-			return res;
+			return true;
 		}
 		
 		private void PracticeLbl_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)

@@ -132,9 +132,8 @@ namespace HL7.Administration
                     Thread.Sleep(100);              //Wait 1/10th second
                 }
             }
-            catch (Exception E)
+            catch (Exception)
             {
-                string temp = E.Message;
             }
         }
 
