@@ -480,9 +480,9 @@ namespace HL7.Administration
 				toolBar1.Enabled = false;
 				// An empty setting means false. A value Boolean.Parse rejects throws, and the
 				// catch below closes the form.
-				string foo = Utils.GetConfigString("LogEvents");
-				if (foo.Length > 0)
-					logEvents = Boolean.Parse(foo);
+				string logEventsSetting = Utils.GetConfigString("LogEvents");
+				if (logEventsSetting.Length > 0)
+					logEvents = Boolean.Parse(logEventsSetting);
 				else 
 					logEvents = false;
 				HL7Logging.StartupPath			= Application.StartupPath;
@@ -1259,8 +1259,8 @@ namespace HL7.Administration
 			// The catalog is appended after formatting rather than through a placeholder. With
 			// user "u", password "p", server "srv" and catalog "db", the result ends "user
 			// id=u;password=p;data source=srv;persist security info=True;initial catalog=db".
-			const string probs	= @"Provider=Sqloledb.1;packet size=4096;user id={0};password={1};data source={2};persist security info=True;initial catalog=";
-			string result       = String.Format(probs, UserID, Password, DataSource);
+			const string format	= @"Provider=Sqloledb.1;packet size=4096;user id={0};password={1};data source={2};persist security info=True;initial catalog=";
+			string result       = String.Format(format, UserID, Password, DataSource);
 			result = result + Catalog;
 			return result;
 		}
@@ -1279,8 +1279,8 @@ namespace HL7.Administration
 			else 
 				ServerType = "ADS_LOCAL_SERVER";
 
-			const string traits = "Provider=Advantage.OLEDB.1;Data Source={0};User ID={1};Password={2};Advantage Server Type={3};Persist Security Info=True;initial catalog={4}";
-			string result       = String.Format(traits, DataSource, UserID, Password, ServerType, Catalog);
+			const string format = "Provider=Advantage.OLEDB.1;Data Source={0};User ID={1};Password={2};Advantage Server Type={3};Persist Security Info=True;initial catalog={4}";
+			string result       = String.Format(format, DataSource, UserID, Password, ServerType, Catalog);
 
 			return result;
 		}
