@@ -299,12 +299,12 @@ namespace HL7.Administration.Forms
 			if(pa.Length != 1)
 				return;
 			IntPtr ht = GetMessengerHandle();
-			uint param2 = 0x16; //WM_ENDSESSION
-			IntPtr param3 = new IntPtr(1);
-			IntPtr param4 = new IntPtr(0);
+			uint msg = 0x16; //WM_ENDSESSION
+			IntPtr wParam = new IntPtr(1);
+			IntPtr lParam = new IntPtr(0);
 			// wParam 1 marks the session as ending. SendMessage blocks until the messenger's
 			// window has handled it.
-			SendMessage(ht, param2, param3, param4);
+			SendMessage(ht, msg, wParam, lParam);
 		}
 		/// <summary>
 		/// The handle is stored as a decimal string. A missing key gives zero; a missing or
