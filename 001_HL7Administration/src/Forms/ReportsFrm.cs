@@ -239,7 +239,7 @@ namespace HL7.Administration.Forms
 			Stream st = null;
 			int val = 0;
 
-			int msgTypeIx = 1; //Summary
+			int msgTypeIx = (int)eMessageDirection.Inbound;
 			StringBuilder sbSum = new StringBuilder();
 			IHL7Data db = DLMain.GetDB();
 			int fNetSum = 0;
@@ -301,7 +301,7 @@ namespace HL7.Administration.Forms
 			Stream st2 = null;
 			int val = 0;
 
-			int msgTypeIx = 0; //Summary
+			int msgTypeIx = (int)eMessageDirection.Outbound;
 			StringBuilder sbSum = new StringBuilder();
 			StringBuilder sbBand = new StringBuilder();
 			IHL7Data db = DLMain.GetDB();
