@@ -239,7 +239,7 @@ namespace HL7.Administration.Forms
 			Stream st = null;
 			int val = 0;
 
-			int msgTypeIx = (int)eMessageDirection.Inbound;
+			int Direction = (int)eMessageDirection.Inbound;
 			StringBuilder sbSum = new StringBuilder();
 			IHL7Data db = DLMain.GetDB();
 			int fNetSum = 0;
@@ -259,8 +259,8 @@ namespace HL7.Administration.Forms
 				ConNameIn = (string)ConnectionCb.SelectedItem;
 			}
 
-			fNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.P03,true);
-			fFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.P03,false);
+			fNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,Direction,eHL7EventType.P03,true);
+			fFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,Direction,eHL7EventType.P03,false);
 
 			try
 			{
@@ -301,7 +301,7 @@ namespace HL7.Administration.Forms
 			Stream st2 = null;
 			int val = 0;
 
-			int msgTypeIx = (int)eMessageDirection.Outbound;
+			int Direction = (int)eMessageDirection.Outbound;
 			StringBuilder sbSum = new StringBuilder();
 			StringBuilder sbBand = new StringBuilder();
 			IHL7Data db = DLMain.GetDB();
@@ -336,25 +336,25 @@ namespace HL7.Administration.Forms
 				ConNameIn = (string)ConnectionCb.SelectedItem;
 			}
 
-			fNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.A04,true);
-			fFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.A04,false);
-			iNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.A08,true);
-			iFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.A08,false);
+			fNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,Direction,eHL7EventType.A04,true);
+			fFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,Direction,eHL7EventType.A04,false);
+			iNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,Direction,eHL7EventType.A08,true);
+			iFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,Direction,eHL7EventType.A08,false);
 			// For example, fNetSum 4 and iNetSum 2 give 6 for TPS.
 			gNetTotal = fNetSum + iNetSum;
 			gFileTotal = fFileSum + iFileSum;
 
-			aNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S12,true);
-			aFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S12,false);
-			uNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S13,true);
+			aNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,Direction,eHL7EventType.S12,true);
+			aFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,Direction,eHL7EventType.S12,false);
+			uNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,Direction,eHL7EventType.S13,true);
 			// The S13 and S14 counts are added together into the U row.
-			uNetSum += db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S14,true);
-			uFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S13,false);
-			uFileSum += db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S14,false);
-			cNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S15,true);
-			cFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S15,false);
-			dNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S17,true);
-			dFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,msgTypeIx,eHL7EventType.S17,false);
+			uNetSum += db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,Direction,eHL7EventType.S14,true);
+			uFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,Direction,eHL7EventType.S13,false);
+			uFileSum += db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,Direction,eHL7EventType.S14,false);
+			cNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,Direction,eHL7EventType.S15,true);
+			cFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,Direction,eHL7EventType.S15,false);
+			dNetSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,Direction,eHL7EventType.S17,true);
+			dFileSum = db.GetMessageConversionCount(StartDate,EndDate,ConNameIn,Direction,eHL7EventType.S17,false);
 			// For example, 1 + 3 + 0 + 5 gives 9 for TAS.
 			aNetTotal = aNetSum + uNetSum + cNetSum + dNetSum;
 			aFileTotal = aFileSum + uFileSum + cFileSum + dFileSum;
