@@ -775,7 +775,7 @@ namespace HL7.Administration.Forms
 		private void SetDaysOfWeekVisibility()
 		{
 			//Only show the DaysOfWeek option if we are set to Once per day.
-			if (SendIntervalCb.SelectedIndex == 2)
+			if (SendIntervalCb.SelectedIndex == (int)HL7.Common.eSendInterval.OncePerDay)
 			{
 				//Once per day
 				SendEveryNb.Enabled = false;
