@@ -122,7 +122,7 @@ namespace HL7.Administration.Forms
         /// <summary>
         /// Rebuilds the whole list from the current connection data set on every call, including
         /// after a delete. Except on PERVASIVE, it first re-checks registration for each connection
-        /// whose Status is 0 and marks failures IS_NOT_REGISTERED.
+        /// whose Status is 0 and marks failures Unregistered.
         /// </summary>
         public override void Initialize()
         {
@@ -269,7 +269,7 @@ namespace HL7.Administration.Forms
         }
 
         /// <summary>
-        /// Switches only between ENABLED and DISABLED; it never sets IS_NOT_REGISTERED.
+        /// Switches only between Enabled and Disabled; it never sets Unregistered.
         /// </summary>
         private void EnableConnectionEvent(int ConnectionID, bool Enable)
         {
