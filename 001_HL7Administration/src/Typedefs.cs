@@ -196,9 +196,4 @@ namespace HL7.Administration {
 		ReportsOutbound ,
 		ReportsInbound
 	};
-
-	public struct sJunk
-	{
-		public int x;
-	}
 }
