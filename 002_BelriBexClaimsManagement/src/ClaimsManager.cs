@@ -99,7 +99,7 @@ namespace BelriBex.ClaimsManagement
         /// ClaimsManager Constructor
         /// </summary>
         public ClaimsManager() :
-            this((ClaimsManagementInitializer)null) 
+            this(null) 
         {
 
         }
