@@ -108,8 +108,8 @@ namespace BelriBex.ClaimsManagement.Initializers
 
             // Passed through the base interface type so the base fields are copied into the same
             // object.
-            CP.IBelriBexInitializer init2 = init;
-            base.CopyTo(ref init2);
+            CP.IBelriBexInitializer ICpInit = init;
+            base.CopyTo(ref ICpInit);
 
             // The base copy does not cover the tax ID, so it is copied separately here.
             init.PracticeTaxID = PracticeTaxID;
