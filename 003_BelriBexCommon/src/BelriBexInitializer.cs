@@ -453,8 +453,8 @@ namespace BelriBex.Common
 
 		protected void SetCodeSource(string methodName)
 		{
-			// With no MethodName set, the source reads "BelriBexInitializer." followed by an
-			// empty method name.
+			// With an empty MethodName, the source reads "BelriBexInitializer." followed by
+			// nothing.
 			_codeSource = this.ModuleName + '.' + methodName;
 		}
 
