@@ -130,7 +130,7 @@ namespace BelriBex.Eligibility
             {
                 // Throws when no initializer has been assigned; that exception is caught below and
                 // recorded as an error instead of reaching the COM caller.
-                enrollmentStatus = (int)WebTasks.GetEligibilityStatus(_eligibilityInitializer.PracticeTaxId, _productType); 
+                enrollmentStatus = WebTasks.GetEligibilityStatus(_eligibilityInitializer.PracticeTaxId, _productType); 
             }
             catch (Exception ex)
             {
