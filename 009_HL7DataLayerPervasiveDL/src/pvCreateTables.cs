@@ -20,8 +20,7 @@ namespace HL7.DataLayer.PervasiveDL
         {
             string major;
             string minor;
-            int version = Assembly.GetExecutingAssembly().GetName().Version.Major;
-            major = version.ToString();
+            major = Assembly.GetExecutingAssembly().GetName().Version.Major.ToString();
             minor = Assembly.GetExecutingAssembly().GetName().Version.Minor.ToString();
             HL7Logging.WriteMessageFile(HL7Logging.StartupPath + "\\HL7Version.txt", "Major=" + major + ", Minor=" + minor);
         }
