@@ -471,7 +471,7 @@ namespace HL7.DataLayer.PervasiveDL
 				List.Append("FROM MSPAT where PatientAccount = ?");
 				string SQL = List.ToString();	
 				OdbcCommand OdbcCommand = new OdbcCommand(SQL, OdbcPracticeConnection);
-				OdbcCommand.Parameters.AddWithValue("PatientAccount", (object)PatientID ?? "");
+				OdbcCommand.Parameters.AddWithValue("PatientAccount", PatientID ?? "");
 				
 				try
 				{
@@ -854,7 +854,7 @@ namespace HL7.DataLayer.PervasiveDL
 			List.Append(" from MSINSRD where GuarantorCode = ?");
 			string SQL = List.ToString();	
 			OdbcCommand OdbcCommand = new OdbcCommand(SQL, OdbcPracticeConnection);
-			OdbcCommand.Parameters.AddWithValue("GuarantorCode", (object)GuarantorAccount ?? "");
+			OdbcCommand.Parameters.AddWithValue("GuarantorCode", GuarantorAccount ?? "");
 
 			try
 			{
@@ -1136,7 +1136,7 @@ namespace HL7.DataLayer.PervasiveDL
 					List.Append(" and SubmisOrder=" + phicnum);
 					string SQL = List.ToString();	
 					OdbcCommand OdbcCommand = new OdbcCommand(SQL, OdbcPracticeConnection);
-					OdbcCommand.Parameters.AddWithValue("PatientAccount", (object)pacctno ?? "");
+					OdbcCommand.Parameters.AddWithValue("PatientAccount", pacctno ?? "");
 
 					try
 					{
@@ -1251,7 +1251,7 @@ namespace HL7.DataLayer.PervasiveDL
 					List.Append("FROM LBPLAN where PlanCode = ?");
 					string SQL = List.ToString();	
 					OdbcCommand OdbcCommand = new OdbcCommand(SQL, OdbcPracticeConnection);
-					OdbcCommand.Parameters.AddWithValue("PlanCode", (object)insrows.PlanID ?? "");
+					OdbcCommand.Parameters.AddWithValue("PlanCode", insrows.PlanID ?? "");
 
 					try
 					{
@@ -1427,7 +1427,7 @@ namespace HL7.DataLayer.PervasiveDL
 			}
 			string SQL = List.ToString();	
 			OdbcCommand OdbcCommand = new OdbcCommand(SQL, OdbcPracticeConnection);
-			OdbcCommand.Parameters.AddWithValue("ProviderCode", (object)ProviderID ?? "");
+			OdbcCommand.Parameters.AddWithValue("ProviderCode", ProviderID ?? "");
 			try
 			{
 				Reader = OdbcCommand.ExecuteReader();
