@@ -10,16 +10,14 @@ namespace HL7.DataLayer.PervasiveDL
 {
 	/// <summary>
 	/// Provides Pervasive data access for patient, guarantor, insurance and provider data.
-	/// Dependencies:  The column names in the Pervasive database can be changed,
-	/// but the order of the columns must not be changed unless the enumeration 
-	/// definitions are changed as well.
+	/// Dependencies:  The enumeration member names are the column names of the Pervasive
+	/// tables; a column renamed in the database must be renamed in its enumeration as well.
 	/// </summary>
 	public class CPatientDemographics
 	{
 		/// <summary>
-		/// Member order must match the column order of the tables. Each name is used both as a
-		/// column name in the select list and, cast to int, as the reader ordinal. Reordering
-		/// members, or the columns, shifts every read.
+		/// Each name is used both as a column name in the select list and, cast to int, as the
+		/// reader ordinal, so the select list always follows member order.
 		/// </summary>
 		enum PatientColumns 
 		{ 
@@ -794,8 +792,7 @@ namespace HL7.DataLayer.PervasiveDL
 		private void GetCachedPatientRow(Patient Patientds, string PatientID)
 		{
 			// This is a linear scan over the cached patient table; the first ID match wins. The
-			// copy drops Marital_Status only if the cache row lacks it. All other fields,
-			// including the insurance slots, are copied as stored.
+			// fields, including the insurance slots, are copied as stored.
 			Patient.PatientTblRow row = Patientds.PatientTbl.NewPatientTblRow();
 			Boolean Found = false;
 
@@ -986,8 +983,7 @@ namespace HL7.DataLayer.PervasiveDL
 				{
 					grow.Social_Security = Reader.GetString((int)GuarantorColumns.SSNumber);
 				}
-				// Guarantor sex defaults to "U" when null, unlike the patient reader, which treats
-				// null as 1.
+				// Guarantor sex defaults to "U" when null, as in the patient reader.
 				if (Reader.IsDBNull((int)GuarantorColumns.Sex))
 				{
 					grow.Sex = "U";
