@@ -278,8 +278,7 @@ namespace HL7.DataLayer.AdvantageDL
 		{
 			/// <summary>
 			/// The order of these members sets the SELECT column order, and GetTriggerData reads
-			/// the columns by fixed index 0 to 10. Reordering or inserting a member shifts every
-			/// ordinal read there.
+			/// each column at its member's position.
 			/// </summary>
 			ID,
 			HL7MsgType,
@@ -384,17 +383,17 @@ namespace HL7.DataLayer.AdvantageDL
 					CTrigger t = new CTrigger();
 					// Fixed-width character columns come back padded with trailing spaces.
 					// Trimming them keeps equality checks against in-memory strings working.
-					if (!dr.IsDBNull(8)) {t.ErrorMsg = dr.GetString(8).TrimEnd(trimChars);}
-					if (!dr.IsDBNull(6)) {t.CaseID = dr.GetInt32(6);} else {t.CaseID = -1;}
-					if (!dr.IsDBNull(4)) {t.CharID = dr.GetString(4).TrimEnd(trimChars);}
-					t.CreateDt = dr.GetDateTime(3);
-					t.EventType = (eHL7EventType)dr.GetInt32(2);
-					t.HL7MsgType = (eHL7MessageType) dr.GetInt32(1);
-					t.ID = dr.GetString(0);
-					if (!dr.IsDBNull(5)) {t.IntID = dr.GetInt32(5);}
-					if (!dr.IsDBNull(10)) {t.LastProcessedDt = dr.GetDateTime(10);}
-					t.Status = (eTriggerStatus)dr.GetInt32(9);
-					t.TableType = (eTriggerTableType)dr.GetInt32(7);
+					if (!dr.IsDBNull((int)HL7TriggerColumns.ErrorMsg)) {t.ErrorMsg = dr.GetString((int)HL7TriggerColumns.ErrorMsg).TrimEnd(trimChars);}
+					if (!dr.IsDBNull((int)HL7TriggerColumns.CaseID)) {t.CaseID = dr.GetInt32((int)HL7TriggerColumns.CaseID);} else {t.CaseID = -1;}
+					if (!dr.IsDBNull((int)HL7TriggerColumns.CharID)) {t.CharID = dr.GetString((int)HL7TriggerColumns.CharID).TrimEnd(trimChars);}
+					t.CreateDt = dr.GetDateTime((int)HL7TriggerColumns.CreateDt);
+					t.EventType = (eHL7EventType)dr.GetInt32((int)HL7TriggerColumns.EventType);
+					t.HL7MsgType = (eHL7MessageType) dr.GetInt32((int)HL7TriggerColumns.HL7MsgType);
+					t.ID = dr.GetString((int)HL7TriggerColumns.ID);
+					if (!dr.IsDBNull((int)HL7TriggerColumns.IntID)) {t.IntID = dr.GetInt32((int)HL7TriggerColumns.IntID);}
+					if (!dr.IsDBNull((int)HL7TriggerColumns.LastProcessedDt)) {t.LastProcessedDt = dr.GetDateTime((int)HL7TriggerColumns.LastProcessedDt);}
+					t.Status = (eTriggerStatus)dr.GetInt32((int)HL7TriggerColumns.Status);
+					t.TableType = (eTriggerTableType)dr.GetInt32((int)HL7TriggerColumns.TableType);
 
 					Triggers.Add(t);
 				}
