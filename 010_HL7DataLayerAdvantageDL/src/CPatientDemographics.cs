@@ -127,10 +127,10 @@ namespace HL7.DataLayer.AdvantageDL
 					while (Reader.Read())
 					{
 						CPatientCase Case = new CPatientCase();
-						Case.ChartNumber = GetNullableString(Reader, 0);
-						if (!Reader.IsDBNull(18))
-							Case.DateModified = Reader.GetDateTime(18);
-						Case.CaseNumber = Reader.GetInt32(1);
+						Case.ChartNumber = GetNullableString(Reader, (int)CaseColumns.Chart_Number);
+						if (!Reader.IsDBNull((int)CaseColumns.Date_Modified))
+							Case.DateModified = Reader.GetDateTime((int)CaseColumns.Date_Modified);
+						Case.CaseNumber = Reader.GetInt32((int)CaseColumns.Case_Number);
 						// Cases are cached by chart number. A later case of the same chart
 						// replaces the kept one when the default-case option prefers it, by the
 						// rules GetPatientCase applies.
@@ -140,32 +140,32 @@ namespace HL7.DataLayer.AdvantageDL
 							|| ((DefaultCaseCache == (int)DefaultCase_Option.DefaultCaseNone || DefaultCaseCache == (int)DefaultCase_Option.DefaultCaseLowestNo) && Case.CaseNumber < Kept.CaseNumber)
 							|| (DefaultCaseCache == (int)DefaultCase_Option.DefaultCaseHighestNo && Case.CaseNumber > Kept.CaseNumber))
 						{
-							Case.Guarantor = GetNullableString(Reader, 2);
-							Case.InsuranceCarrier1 = GetNullableString(Reader, 3);
-							Case.InsuranceCarrier2 = GetNullableString(Reader, 4);
-							Case.InsuranceCarrier3 = GetNullableString(Reader, 5);
-							Case.GroupNumber1 = GetNullableString(Reader, 15);
-							Case.GroupNumber2 = GetNullableString(Reader, 16);
-							Case.GroupNumber3 = GetNullableString(Reader, 17);
-							Case.PolicyNumber1 = GetNullableString(Reader, 6);
-							Case.PolicyNumber2 = GetNullableString(Reader, 7);
-							Case.PolicyNumber3 = GetNullableString(Reader, 8);
+							Case.Guarantor = GetNullableString(Reader, (int)CaseColumns.Guarantor);
+							Case.InsuranceCarrier1 = GetNullableString(Reader, (int)CaseColumns.Insurance_Carrier__0_1);
+							Case.InsuranceCarrier2 = GetNullableString(Reader, (int)CaseColumns.Insurance_Carrier__0_2);
+							Case.InsuranceCarrier3 = GetNullableString(Reader, (int)CaseColumns.Insurance_Carrier__0_3);
+							Case.GroupNumber1 = GetNullableString(Reader, (int)CaseColumns.Group_Number__0_1);
+							Case.GroupNumber2 = GetNullableString(Reader, (int)CaseColumns.Group_Number__0_2);
+							Case.GroupNumber3 = GetNullableString(Reader, (int)CaseColumns.Group_Number__0_3);
+							Case.PolicyNumber1 = GetNullableString(Reader, (int)CaseColumns.Policy_Number__0_1);
+							Case.PolicyNumber2 = GetNullableString(Reader, (int)CaseColumns.Policy_Number__0_2);
+							Case.PolicyNumber3 = GetNullableString(Reader, (int)CaseColumns.Policy_Number__0_3);
                             
-							if (!Reader.IsDBNull(9))
-								Case.PolicyNumber1StartDate = Reader.GetDateTime(9);
-							if (!Reader.IsDBNull(10))
-								Case.PolicyNumber2StartDate = Reader.GetDateTime(10);
-							if (!Reader.IsDBNull(11))
-								Case.PolicyNumber3StartDate = Reader.GetDateTime(11);
-							if (!Reader.IsDBNull(12))
-								Case.PolicyNumber1EndDate = Reader.GetDateTime(12);
-							if (!Reader.IsDBNull(13))
-								Case.PolicyNumber2EndDate = Reader.GetDateTime(13);
-							if (!Reader.IsDBNull(14))
-								Case.PolicyNumber3EndDate = Reader.GetDateTime(14);
+							if (!Reader.IsDBNull((int)CaseColumns.Policy__0_1_Start_Date))
+								Case.PolicyNumber1StartDate = Reader.GetDateTime((int)CaseColumns.Policy__0_1_Start_Date);
+							if (!Reader.IsDBNull((int)CaseColumns.Policy__0_2_Start_Date))
+								Case.PolicyNumber2StartDate = Reader.GetDateTime((int)CaseColumns.Policy__0_2_Start_Date);
+							if (!Reader.IsDBNull((int)CaseColumns.Policy__0_3_Start_Date))
+								Case.PolicyNumber3StartDate = Reader.GetDateTime((int)CaseColumns.Policy__0_3_Start_Date);
+							if (!Reader.IsDBNull((int)CaseColumns.Policy__0_1_End_Date))
+								Case.PolicyNumber1EndDate = Reader.GetDateTime((int)CaseColumns.Policy__0_1_End_Date);
+							if (!Reader.IsDBNull((int)CaseColumns.Policy__0_2_End_Date))
+								Case.PolicyNumber2EndDate = Reader.GetDateTime((int)CaseColumns.Policy__0_2_End_Date);
+							if (!Reader.IsDBNull((int)CaseColumns.Policy__0_3_End_Date))
+								Case.PolicyNumber3EndDate = Reader.GetDateTime((int)CaseColumns.Policy__0_3_End_Date);
                             
-							Case.AssignedProvider = GetNullableString(Reader, 20);
-							Case.ReferringProvider = GetNullableString(Reader, 19);
+							Case.AssignedProvider = GetNullableString(Reader, (int)CaseColumns.Assigned_Provider);
+							Case.ReferringProvider = GetNullableString(Reader, (int)CaseColumns.Referring_Provider);
 							// A referring provider equal to the assigned one is blanked, so
 							// GetPatient adds only one provider row for that ID.
 							if (Case.AssignedProvider == Case.ReferringProvider)
@@ -492,32 +492,30 @@ namespace HL7.DataLayer.AdvantageDL
 			}
 			else
 			{
-				// Columns are read by position. Index 0 is assumed to be the chart number, so
-				// changing the order of PatientColumns shifts every field below.
-				row.PatientID = Reader.GetString(0);
-				row.Last_Name = GetNullableString(Reader, 1);
-				row.First_Name = GetNullableString(Reader, 2);
-				row.Middle_Initial = GetNullableString(Reader, 3);
-				row.Address_1 = GetNullableString(Reader, 4);
-				row.Address_2 = GetNullableString(Reader, 5);
-				row.City = GetNullableString(Reader, 6);
-				row.State = GetNullableString(Reader, 7);
-				row.Zip_Code = GetNullableString(Reader, 8);
-				row.Home_Phone = Utils.HL7PhoneNumber(GetNullableString(Reader, 9));
-				row.Work_Phone = Utils.HL7PhoneNumber(GetNullableString(Reader, 10));
+				row.PatientID = Reader.GetString((int)PatientColumns.Chart_Number);
+				row.Last_Name = GetNullableString(Reader, (int)PatientColumns.Last_Name);
+				row.First_Name = GetNullableString(Reader, (int)PatientColumns.First_Name);
+				row.Middle_Initial = GetNullableString(Reader, (int)PatientColumns.Middle_Initial);
+				row.Address_1 = GetNullableString(Reader, (int)PatientColumns.Street_1);
+				row.Address_2 = GetNullableString(Reader, (int)PatientColumns.Street_2);
+				row.City = GetNullableString(Reader, (int)PatientColumns.City);
+				row.State = GetNullableString(Reader, (int)PatientColumns.State);
+				row.Zip_Code = GetNullableString(Reader, (int)PatientColumns.Zip_Code);
+				row.Home_Phone = Utils.HL7PhoneNumber(GetNullableString(Reader, (int)PatientColumns.Phone_1));
+				row.Work_Phone = Utils.HL7PhoneNumber(GetNullableString(Reader, (int)PatientColumns.Phone_2));
 				// A null birth date is stored as DateTime.MinValue, because the row field cannot
 				// hold null.
-				if (!Reader.IsDBNull(14))
-					row.Birth_Date = Reader.GetDateTime(14);
+				if (!Reader.IsDBNull((int)PatientColumns.Date_of_Birth))
+					row.Birth_Date = Reader.GetDateTime((int)PatientColumns.Date_of_Birth);
 				else
 					row.Birth_Date = DateTime.MinValue;
-				string Gender = GetNullableString(Reader, 13);
+				string Gender = GetNullableString(Reader, (int)PatientColumns.Sex);
 				// Any value other than exactly "Male", including an empty field, is stored as "F".
 				if (Gender == "Male")
 					row.Sex = "M";
 				else
 					row.Sex = "F";
-				row.Social_Security = GetNullableString(Reader, 11);
+				row.Social_Security = GetNullableString(Reader, (int)PatientColumns.Social_Security_Number);
 				row.Patient_Code = "";
 			}
 			Patientds.PatientTbl.Rows.Add(row);
@@ -550,14 +548,14 @@ namespace HL7.DataLayer.AdvantageDL
 				Reader = command2.ExecuteReader();
 				if (Reader.Read())
 				{
-					irow.Name = GetNullableString(Reader, 0);
-					irow.Address_1 = GetNullableString(Reader, 1);
-					irow.Address_2 = GetNullableString(Reader, 2);
-					irow.City = GetNullableString(Reader, 3);
-					irow.State = GetNullableString(Reader, 4);
-					irow.Zip_Code = GetNullableString(Reader, 5);             
-					irow.Contact = GetNullableString(Reader, 7);
-					irow.Phone = Utils.HL7PhoneNumber(GetNullableString(Reader, 6));
+					irow.Name = GetNullableString(Reader, (int)InsuranceColumns.Name);
+					irow.Address_1 = GetNullableString(Reader, (int)InsuranceColumns.Street_1);
+					irow.Address_2 = GetNullableString(Reader, (int)InsuranceColumns.Street_2);
+					irow.City = GetNullableString(Reader, (int)InsuranceColumns.City);
+					irow.State = GetNullableString(Reader, (int)InsuranceColumns.State);
+					irow.Zip_Code = GetNullableString(Reader, (int)InsuranceColumns.Zip_Code);             
+					irow.Contact = GetNullableString(Reader, (int)InsuranceColumns.Contact);
+					irow.Phone = Utils.HL7PhoneNumber(GetNullableString(Reader, (int)InsuranceColumns.Phone));
 
 					// Can not set in MedWin
 					irow.Group_Name = "";
@@ -654,10 +652,10 @@ namespace HL7.DataLayer.AdvantageDL
 				{
 					// In ProviderColumns, the last name is column 0 and the first name is column
 					// 1.
-					r1.First_Name = GetNullableString(Reader, 1);
-					r1.Last_Name = GetNullableString(Reader, 0);
-					r1.Middle_Initial = GetNullableString(Reader, 2);
-					r1.Credentials = GetNullableString(Reader, 3);
+					r1.First_Name = GetNullableString(Reader, (int)ProviderColumns.First_Name);
+					r1.Last_Name = GetNullableString(Reader, (int)ProviderColumns.Last_Name);
+					r1.Middle_Initial = GetNullableString(Reader, (int)ProviderColumns.Middle_Initial);
+					r1.Credentials = GetNullableString(Reader, (int)ProviderColumns.Credentials);
 				}
 				else
 				{
@@ -807,9 +805,9 @@ namespace HL7.DataLayer.AdvantageDL
 				while (Reader.Read())
 				{
 					Found = true;
-					if (!Reader.IsDBNull(18))
-						DM = Reader.GetDateTime(18);
-					CN = Reader.GetInt32(1);
+					if (!Reader.IsDBNull((int)CaseColumns.Date_Modified))
+						DM = Reader.GetDateTime((int)CaseColumns.Date_Modified);
+					CN = Reader.GetInt32((int)CaseColumns.Case_Number);
 					if (CaseID == -1)             // Ignore this if a CaseID is passed
 					{
 						//Logic for Multiple Case issue.
@@ -837,33 +835,33 @@ namespace HL7.DataLayer.AdvantageDL
 							default: throw new HL7DBException("Invalid Default Case found.");
 						}
 					}
-					cp.ChartNumber = GetNullableString(Reader, 0);
-					cp.Guarantor = GetNullableString(Reader, 2);
-					cp.InsuranceCarrier1 = GetNullableString(Reader, 3);
-					cp.InsuranceCarrier2 = GetNullableString(Reader, 4);
-					cp.InsuranceCarrier3 = GetNullableString(Reader, 5);
-					cp.GroupNumber1 = GetNullableString(Reader, 15);
-					cp.GroupNumber2 = GetNullableString(Reader, 16);
-					cp.GroupNumber3 = GetNullableString(Reader, 17);
-					cp.PolicyNumber1 = GetNullableString(Reader, 6);
-					cp.PolicyNumber2 = GetNullableString(Reader, 7);
-					cp.PolicyNumber3 = GetNullableString(Reader, 8);
+					cp.ChartNumber = GetNullableString(Reader, (int)CaseColumns.Chart_Number);
+					cp.Guarantor = GetNullableString(Reader, (int)CaseColumns.Guarantor);
+					cp.InsuranceCarrier1 = GetNullableString(Reader, (int)CaseColumns.Insurance_Carrier__0_1);
+					cp.InsuranceCarrier2 = GetNullableString(Reader, (int)CaseColumns.Insurance_Carrier__0_2);
+					cp.InsuranceCarrier3 = GetNullableString(Reader, (int)CaseColumns.Insurance_Carrier__0_3);
+					cp.GroupNumber1 = GetNullableString(Reader, (int)CaseColumns.Group_Number__0_1);
+					cp.GroupNumber2 = GetNullableString(Reader, (int)CaseColumns.Group_Number__0_2);
+					cp.GroupNumber3 = GetNullableString(Reader, (int)CaseColumns.Group_Number__0_3);
+					cp.PolicyNumber1 = GetNullableString(Reader, (int)CaseColumns.Policy_Number__0_1);
+					cp.PolicyNumber2 = GetNullableString(Reader, (int)CaseColumns.Policy_Number__0_2);
+					cp.PolicyNumber3 = GetNullableString(Reader, (int)CaseColumns.Policy_Number__0_3);
                     
-					if (!Reader.IsDBNull(9))
-						cp.PolicyNumber1StartDate = Reader.GetDateTime(9);
-					if (!Reader.IsDBNull(10))
-						cp.PolicyNumber2StartDate = Reader.GetDateTime(10);
-					if (!Reader.IsDBNull(11))
-						cp.PolicyNumber3StartDate = Reader.GetDateTime(11);
-					if (!Reader.IsDBNull(12))
-						cp.PolicyNumber1EndDate = Reader.GetDateTime(12);
-					if (!Reader.IsDBNull(13))
-						cp.PolicyNumber2EndDate = Reader.GetDateTime(13);
-					if (!Reader.IsDBNull(14))
-						cp.PolicyNumber3EndDate = Reader.GetDateTime(14);
+					if (!Reader.IsDBNull((int)CaseColumns.Policy__0_1_Start_Date))
+						cp.PolicyNumber1StartDate = Reader.GetDateTime((int)CaseColumns.Policy__0_1_Start_Date);
+					if (!Reader.IsDBNull((int)CaseColumns.Policy__0_2_Start_Date))
+						cp.PolicyNumber2StartDate = Reader.GetDateTime((int)CaseColumns.Policy__0_2_Start_Date);
+					if (!Reader.IsDBNull((int)CaseColumns.Policy__0_3_Start_Date))
+						cp.PolicyNumber3StartDate = Reader.GetDateTime((int)CaseColumns.Policy__0_3_Start_Date);
+					if (!Reader.IsDBNull((int)CaseColumns.Policy__0_1_End_Date))
+						cp.PolicyNumber1EndDate = Reader.GetDateTime((int)CaseColumns.Policy__0_1_End_Date);
+					if (!Reader.IsDBNull((int)CaseColumns.Policy__0_2_End_Date))
+						cp.PolicyNumber2EndDate = Reader.GetDateTime((int)CaseColumns.Policy__0_2_End_Date);
+					if (!Reader.IsDBNull((int)CaseColumns.Policy__0_3_End_Date))
+						cp.PolicyNumber3EndDate = Reader.GetDateTime((int)CaseColumns.Policy__0_3_End_Date);
                     
-					cp.AssignedProvider = GetNullableString(Reader, 20);
-					cp.ReferringProvider = GetNullableString(Reader, 19);
+					cp.AssignedProvider = GetNullableString(Reader, (int)CaseColumns.Assigned_Provider);
+					cp.ReferringProvider = GetNullableString(Reader, (int)CaseColumns.Referring_Provider);
 					// DM and CN keep their values from earlier rows. A null modified date on a
 					// later row reuses the previous row's date.
 					cp.DateModified = DM;          // DBNull will evaluate to smallest possible date under .net

@@ -5,8 +5,7 @@ ColumnIndex refers to the index in our DataSet of table.columns
 namespace HL7.DataLayer.AdvantageDL
 {
     /// <summary>
-    /// Each value is a column position in the case table; renumbering without changing the query
-    /// reads wrong columns.
+    /// Each value is a column position in the case table.
     /// </summary>
     enum CaseColumns : int
     {

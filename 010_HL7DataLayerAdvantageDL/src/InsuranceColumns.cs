@@ -5,7 +5,7 @@ ColumnIndex refers to the index in our DataSet of table.columns
 namespace HL7.DataLayer.AdvantageDL
 {
     /// <summary>
-    /// Positions of insurance carrier columns in the DataSet; Name must stay first at 0.
+    /// Positions of insurance carrier columns in the DataSet.
     /// </summary>
     enum InsuranceColumns : int
     {
