@@ -87,33 +87,33 @@ namespace HL7.DataLayer.AdvantageDL
 					row = Appointmentds.AppointmentTbl.NewAppointmentTblRow();
 					row.AppointmentID = AppointmentID;
 					row.Type = "SINGLE";
-					row.Chart_Number = GetNullableString(reader, 5);
-					row.Comment = GetNullableString(reader, 7);
-					row.Duration = reader.GetInt32(3);
+					row.Chart_Number = GetNullableString(reader, (int)AppointmentColumns.Chart_Number);
+					row.Comment = GetNullableString(reader, (int)AppointmentColumns.Note);
+					row.Duration = reader.GetInt32((int)AppointmentColumns.Length);
 					row.Duration_Units = "min";
 					// A single appointment has no end date of its own, so this column gets the
 					// time the row was built.
 					row.End_Date = DateTime.Now; 
 					row.Filler_Contact_Person = "";
 
-					if (!reader.IsDBNull(8))
-						row.Filler_Contact_Person = reader.GetString(8);
+					if (!reader.IsDBNull((int)AppointmentColumns.User_Code))
+						row.Filler_Contact_Person = reader.GetString((int)AppointmentColumns.User_Code);
 
-					if (!reader.IsDBNull(9))
-						iFacility = reader.GetInt32(9);
+					if (!reader.IsDBNull((int)AppointmentColumns.Case_Number))
+						iFacility = reader.GetInt32((int)AppointmentColumns.Case_Number);
 
-					if (!reader.IsDBNull(6))
-						sReason = reader.GetString(6);
+					if (!reader.IsDBNull((int)AppointmentColumns.Reason_Code))
+						sReason = reader.GetString((int)AppointmentColumns.Reason_Code);
 										
 					// Time is stored as four digits, hours then minutes. For example, 9:05 becomes
 					// "0905". Seconds are dropped.
-					TimeSpan tsTime = reader.GetTimeSpan(2);
+					TimeSpan tsTime = reader.GetTimeSpan((int)AppointmentColumns.Start_Time);
 					string sHours = tsTime.Hours.ToString("D2");
 					string sMinutes = tsTime.Minutes.ToString("D2"); 
 					row.Time = sHours + sMinutes;
 					
-					dtStartDate = reader.GetDateTime(1); 
-					sResourceCode = GetNullableString(reader, 4);
+					dtStartDate = reader.GetDateTime((int)AppointmentColumns.Date); 
+					sResourceCode = GetNullableString(reader, (int)AppointmentColumns.Provider);
 
 					Appointmentds.AppointmentTbl.AddAppointmentTblRow(row);
 				}
@@ -235,29 +235,29 @@ namespace HL7.DataLayer.AdvantageDL
 					row = Appointmentds.AppointmentTbl.NewAppointmentTblRow();
 					row.AppointmentID = AppointmentID;
 					row.Type = "REPEATING";
-					row.Chart_Number = GetNullableString(reader, 5);
-					row.Comment = GetNullableString(reader, 9);
-					row.Duration = reader.GetInt32(4);
+					row.Chart_Number = GetNullableString(reader, (int)RepeatAppointmentColumns.Chart_Number);
+					row.Comment = GetNullableString(reader, (int)RepeatAppointmentColumns.Note);
+					row.Duration = reader.GetInt32((int)RepeatAppointmentColumns.Length);
 					row.Duration_Units = "min";
 					row.Filler_Contact_Person = "";
 
-					if (!reader.IsDBNull(13))
-						row.Filler_Contact_Person = reader.GetString(13);
+					if (!reader.IsDBNull((int)RepeatAppointmentColumns.User_Code))
+						row.Filler_Contact_Person = reader.GetString((int)RepeatAppointmentColumns.User_Code);
 
-					if (!reader.IsDBNull(8))
-						sReason = reader.GetString(8);
+					if (!reader.IsDBNull((int)RepeatAppointmentColumns.Reason_Code))
+						sReason = reader.GetString((int)RepeatAppointmentColumns.Reason_Code);
 
-					if (!reader.IsDBNull(2))
-						row.End_Date = reader.GetDateTime(2);
+					if (!reader.IsDBNull((int)RepeatAppointmentColumns.End_Date))
+						row.End_Date = reader.GetDateTime((int)RepeatAppointmentColumns.End_Date);
 					else
 						row.End_Date = new DateTime(2099, 1, 1);
 
-					TimeSpan tsTime = reader.GetTimeSpan(3);
+					TimeSpan tsTime = reader.GetTimeSpan((int)RepeatAppointmentColumns.Time);
 					string sHours = tsTime.Hours.ToString("D2");
 					string sMinutes = tsTime.Minutes.ToString("D2");
 					row.Time = sHours + sMinutes;
 
-					sResourceCode = GetNullableString(reader, 6);
+					sResourceCode = GetNullableString(reader, (int)RepeatAppointmentColumns.Provider);
 
 					Appointmentds.AppointmentTbl.AddAppointmentTblRow(row);
 				}
@@ -523,13 +523,13 @@ namespace HL7.DataLayer.AdvantageDL
 				
 				while ( reader.Read() )
 				{
-					int iID = reader.GetInt32(0);
-					DateTime dtDate = reader.GetDateTime(1);
+					int iID = reader.GetInt32((int)AppointmentColumns.ID);
+					DateTime dtDate = reader.GetDateTime((int)AppointmentColumns.Date);
 					
 					// To exclude any extra records that fall between the datetime
-					if (!reader.IsDBNull(2)) // Time
+					if (!reader.IsDBNull((int)AppointmentColumns.Start_Time)) // Time
 						{
-							TimeSpan tsTime = reader.GetTimeSpan(2);
+							TimeSpan tsTime = reader.GetTimeSpan((int)AppointmentColumns.Start_Time);
 						
 							// The window start is exclusive on time and the end is inclusive. With
 							// a window starting at 08:00, an appointment at 08:00 on that day is
@@ -584,7 +584,7 @@ namespace HL7.DataLayer.AdvantageDL
 				
 				while ( reader.Read() )
 				{
-					int iID = reader.GetInt32(0);
+					int iID = reader.GetInt32((int)RepeatAppointmentColumns.ID);
 					RptAppointmentIDs.Add(iID);
 				}
 			}
@@ -645,14 +645,14 @@ namespace HL7.DataLayer.AdvantageDL
 				
 				if (reader.Read())
 				{
-					sSkipUnit = GetNullableString (reader, 10);
-					sDays = GetNullableString (reader, 12);
-					nSkips = reader.GetInt32(11);
-					TimeSpan tsTime = reader.GetTimeSpan(3);
+					sSkipUnit = GetNullableString (reader, (int)RepeatAppointmentColumns.Unit);
+					sDays = GetNullableString (reader, (int)RepeatAppointmentColumns.Day);
+					nSkips = reader.GetInt32((int)RepeatAppointmentColumns.Skips);
+					TimeSpan tsTime = reader.GetTimeSpan((int)RepeatAppointmentColumns.Time);
 					// Only the time of day is used later. The date part is never compared.
 					dtTime = new DateTime(2000, 1, 1, tsTime.Hours, tsTime.Minutes, 0);
-					dtStartDate = reader.GetDateTime(1);
-					dtEndDate = reader.IsDBNull(2) ? DateTime.MaxValue : reader.GetDateTime(2);
+					dtStartDate = reader.GetDateTime((int)RepeatAppointmentColumns.Start_Date);
+					dtEndDate = reader.IsDBNull((int)RepeatAppointmentColumns.End_Date) ? DateTime.MaxValue : reader.GetDateTime((int)RepeatAppointmentColumns.End_Date);
 				}
 				else
 				{
