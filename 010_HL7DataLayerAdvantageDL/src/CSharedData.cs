@@ -385,17 +385,14 @@ namespace HL7.DataLayer.AdvantageDL
                 Reader = Command.ExecuteReader();
                 while (Reader.Read())
                 {
-                    // Columns are read by position, so indexes 7, 8, 9 and 13 must match the order
-                    // of ConnectionsColumns (Server, Database, Connection_Name, TargetPortOut).
-                    // Reordering the enum changes which column each index reads.
-                    if (!Reader.IsDBNull(7))
-                        dbServer = Reader.GetString(7).TrimEnd();
-                    if (!Reader.IsDBNull(8))
-                        dbDatabase = Reader.GetString(8).TrimEnd();
-                    if (!Reader.IsDBNull(9))
-                        dbPostingName = Reader.GetString(9).TrimEnd();
-                    if (!Reader.IsDBNull(13))
-                        outPortNo = Reader.GetInt32(13);
+                    if (!Reader.IsDBNull((int)ConnectionsColumns.Server))
+                        dbServer = Reader.GetString((int)ConnectionsColumns.Server).TrimEnd();
+                    if (!Reader.IsDBNull((int)ConnectionsColumns.Database))
+                        dbDatabase = Reader.GetString((int)ConnectionsColumns.Database).TrimEnd();
+                    if (!Reader.IsDBNull((int)ConnectionsColumns.Connection_Name))
+                        dbPostingName = Reader.GetString((int)ConnectionsColumns.Connection_Name).TrimEnd();
+                    if (!Reader.IsDBNull((int)ConnectionsColumns.TargetPortOut))
+                        outPortNo = Reader.GetInt32((int)ConnectionsColumns.TargetPortOut);
                     // A row whose TargetPortOut is NULL is compared using the previous row's port
                     // number, or 0 on the first row, so a TargetOutputPort of 0 can match such a
                     // row.
@@ -588,80 +585,80 @@ namespace HL7.DataLayer.AdvantageDL
                     // SynchronizedDt is NULL until the connection is synchronized. IsSynchronized
                     // records whether a date was read, and UpdateConnection uses it to write NULL
                     // back.
-                    if (!Reader.IsDBNull(5))
+                    if (!Reader.IsDBNull((int)ConnectionsColumns.SynchronizedDt))
                     {
-                        ci.SynchronizedDt = Reader.GetDateTime(5);
+                        ci.SynchronizedDt = Reader.GetDateTime((int)ConnectionsColumns.SynchronizedDt);
                         ci.IsSynchronized = true;
                     }
 							
-                    if (!Reader.IsDBNull(1))
-                        ci.PracticeName = Reader.GetString(1).TrimEnd(trimParams);
+                    if (!Reader.IsDBNull((int)ConnectionsColumns.Practice_Name))
+                        ci.PracticeName = Reader.GetString((int)ConnectionsColumns.Practice_Name).TrimEnd(trimParams);
 
-                    if (!Reader.IsDBNull(2))
-                        ci.PostingName = Reader.GetString(2).TrimEnd(trimParams);
+                    if (!Reader.IsDBNull((int)ConnectionsColumns.PostingName))
+                        ci.PostingName = Reader.GetString((int)ConnectionsColumns.PostingName).TrimEnd(trimParams);
 
                     // Fields are read by ordinal in an order that differs from the column order.
                     // Every index must match the position of the same name in ConnectionsColumns,
                     // and the column list is built from that enum.
-                    ci.ConnectionID = Reader.GetInt32(0);
+                    ci.ConnectionID = Reader.GetInt32((int)ConnectionsColumns.ID);
 
-                    ci.CreateDt = Reader.GetDateTime(3);
-                    ci.UpdateDt = Reader.GetDateTime(4);
-                    ci.Sequence = Reader.GetInt64(6);
-                    ci.Server = Reader.GetString(7).TrimEnd(trimParams);
+                    ci.CreateDt = Reader.GetDateTime((int)ConnectionsColumns.CreateDt);
+                    ci.UpdateDt = Reader.GetDateTime((int)ConnectionsColumns.UpdateDt);
+                    ci.Sequence = Reader.GetInt64((int)ConnectionsColumns.Sequence);
+                    ci.Server = Reader.GetString((int)ConnectionsColumns.Server).TrimEnd(trimParams);
 
-                    if (!Reader.IsDBNull(8))
+                    if (!Reader.IsDBNull((int)ConnectionsColumns.Database))
                     {
-                        ci.Database = Reader.GetString(8).TrimEnd(trimParams);                        
+                        ci.Database = Reader.GetString((int)ConnectionsColumns.Database).TrimEnd(trimParams);                        
                     }
                     else
                     {
                         ci.Database = "";
                     }
-                    ci.ConnectionName = Reader.GetString(9).TrimEnd(trimParams);
-                    ci.PracticeID = Reader.GetString(10).TrimEnd(trimParams);
-                    ci.TargetSystemType = (eTargetSystem)Reader.GetInt32(11);
-                    ci.TargetURL = Reader.GetString(12).TrimEnd(trimParams);
+                    ci.ConnectionName = Reader.GetString((int)ConnectionsColumns.Connection_Name).TrimEnd(trimParams);
+                    ci.PracticeID = Reader.GetString((int)ConnectionsColumns.PracticeID).TrimEnd(trimParams);
+                    ci.TargetSystemType = (eTargetSystem)Reader.GetInt32((int)ConnectionsColumns.TargetType);
+                    ci.TargetURL = Reader.GetString((int)ConnectionsColumns.TargetURL).TrimEnd(trimParams);
 
-                    ci.TargetOutputPort = Reader.GetInt32(13);
-                    ci.TargetInputPort = Reader.GetInt32(14);
-                    ci.ConnectionTimeout = Reader.GetInt32(15);
-                    ci.TransportType = (eTransportType)Reader.GetInt32(16);
+                    ci.TargetOutputPort = Reader.GetInt32((int)ConnectionsColumns.TargetPortOut);
+                    ci.TargetInputPort = Reader.GetInt32((int)ConnectionsColumns.TargetPortIn);
+                    ci.ConnectionTimeout = Reader.GetInt32((int)ConnectionsColumns.ConnectionTimeout);
+                    ci.TransportType = (eTransportType)Reader.GetInt32((int)ConnectionsColumns.TransportType);
 
-                    if (!Reader.IsDBNull(17))
-                        ci.FilePath = Reader.GetString(17).TrimEnd(trimParams);
+                    if (!Reader.IsDBNull((int)ConnectionsColumns.FilePath))
+                        ci.FilePath = Reader.GetString((int)ConnectionsColumns.FilePath).TrimEnd(trimParams);
 
-                    if (!Reader.IsDBNull(18))
-                        ci.FileRootName = Reader.GetString(18).TrimEnd(trimParams);
+                    if (!Reader.IsDBNull((int)ConnectionsColumns.FileName))
+                        ci.FileRootName = Reader.GetString((int)ConnectionsColumns.FileName).TrimEnd(trimParams);
 
-                    ci.FileNameQualifier = (eFileNameQualifier)Reader.GetInt32(20);
-                    ci.FileOverwrite = Reader.GetBoolean(19);
+                    ci.FileNameQualifier = (eFileNameQualifier)Reader.GetInt32((int)ConnectionsColumns.FileNameQualifier);
+                    ci.FileOverwrite = Reader.GetBoolean((int)ConnectionsColumns.FileOverwrite);
 
-                    ci.AppointmentWindow = Reader.GetInt32(21);
-                    ci.SendAppointments = Reader.GetBoolean(22);
+                    ci.AppointmentWindow = Reader.GetInt32((int)ConnectionsColumns.AppointmentWindow);
+                    ci.SendAppointments = Reader.GetBoolean((int)ConnectionsColumns.SendAppointments);
 
-                    ci.SendIntervalType = (eSendInterval)Reader.GetInt32(23);
-                    ci.SendInterval = Reader.GetInt32(24);
+                    ci.SendIntervalType = (eSendInterval)Reader.GetInt32((int)ConnectionsColumns.IntervalType);
+                    ci.SendInterval = Reader.GetInt32((int)ConnectionsColumns.Interval);
 
-                    ci.LastTransmission = Reader.GetDateTime(27);
+                    ci.LastTransmission = Reader.GetDateTime((int)ConnectionsColumns.LastTransmission);
 
-                    ci.SendTime = Reader.GetDateTime(26);
+                    ci.SendTime = Reader.GetDateTime((int)ConnectionsColumns.IntervalTime);
 
-                    if (!Reader.IsDBNull(30))
-                        ci.ExtraChar1 = Reader.GetString(30).TrimEnd(trimParams);
+                    if (!Reader.IsDBNull((int)ConnectionsColumns.ExtraChar1))
+                        ci.ExtraChar1 = Reader.GetString((int)ConnectionsColumns.ExtraChar1).TrimEnd(trimParams);
 
-                    if (!Reader.IsDBNull(31))
-                        ci.ExtraChar2 = Reader.GetString(31).TrimEnd(trimParams);
+                    if (!Reader.IsDBNull((int)ConnectionsColumns.ExtraChar2))
+                        ci.ExtraChar2 = Reader.GetString((int)ConnectionsColumns.ExtraChar2).TrimEnd(trimParams);
 
-                    ci.ExtraInt1 = Reader.GetInt32(32);
-                    ci.ExtraInt2 = Reader.GetInt32(33);
+                    ci.ExtraInt1 = Reader.GetInt32((int)ConnectionsColumns.ExtraInt1);
+                    ci.ExtraInt2 = Reader.GetInt32((int)ConnectionsColumns.ExtraInt2);
 
-                    ci.Status = (eConnectionStatus)Reader.GetInt32(34);
+                    ci.Status = (eConnectionStatus)Reader.GetInt32((int)ConnectionsColumns.Status);
 
                     ci.SendIntervalDays.Clear();
                     // IntervalDays is stored as a comma list. An empty string gives an empty list,
                     // and each part is trimmed, so "Mon, Tue" gives two entries.
-                    string temp = Reader.GetString(25).TrimEnd(trimParams);
+                    string temp = Reader.GetString((int)ConnectionsColumns.IntervalDays).TrimEnd(trimParams);
 
                     if (temp != "")
                     {							
@@ -674,8 +671,8 @@ namespace HL7.DataLayer.AdvantageDL
                     // MessageTypesToReceive. Column 29 (ReceiveMessageTypes) fills
                     // MessageTypesToSend. Changing either assignment alone swaps the lists on the
                     // next save.
-                    string RecTypes = Reader.GetString(28).TrimEnd(trimParams);
-                    string SendTypes = Reader.GetString(29).TrimEnd(trimParams);
+                    string RecTypes = Reader.GetString((int)ConnectionsColumns.SendMessageTypes).TrimEnd(trimParams);
+                    string SendTypes = Reader.GetString((int)ConnectionsColumns.ReceiveMessageTypes).TrimEnd(trimParams);
 
                     ci.MessageTypesToSend.Clear();
 
