@@ -667,7 +667,7 @@ namespace HL7.DataLayer.AdvantageDL
 			//filters and ordering
 			if (Status == eMessageStatus.AllFailures)
 			{
-				SQLSelect.Append(" WHERE [" + "Status" + "]>" + 1);
+				SQLSelect.Append(" WHERE [" + "Status" + "]>" + (int)eMessageStatus.ProcessedSucessfully);
 			}
 			else
 			{

@@ -987,7 +987,7 @@ namespace HL7.DataLayer.AdvantageDL
 			sbSQL.Append(" inner join HL7MessageData d on m.MessageDataID=d.ID ");
 			sbSQL.Append(" where t.IntID= " + AptID );
 			sbSQL.Append(" and m.Connection=:ConnectionName ");
-			sbSQL.Append(" and t.EventType=" + 2) ;
+			sbSQL.Append(" and t.EventType=" + (int)eHL7EventType.S12) ;
 
 			string sSQL = sbSQL.ToString();
 			AdsCommand cmd = new AdsCommand(sSQL, adsPracticeConnection);
