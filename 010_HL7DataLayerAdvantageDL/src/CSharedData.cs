@@ -667,26 +667,22 @@ namespace HL7.DataLayer.AdvantageDL
                         ci.SendIntervalDays.AddRange(stringParams);
                     }
 
-                    // Column 28 is SendMessageTypes, but its value goes into
-                    // MessageTypesToReceive. Column 29 (ReceiveMessageTypes) fills
-                    // MessageTypesToSend. Changing either assignment alone swaps the lists on the
-                    // next save.
-                    string RecTypes = Reader.GetString((int)ConnectionsColumns.SendMessageTypes).TrimEnd(trimParams);
-                    string SendTypes = Reader.GetString((int)ConnectionsColumns.ReceiveMessageTypes).TrimEnd(trimParams);
+                    string SendTypes = Reader.GetString((int)ConnectionsColumns.SendMessageTypes).TrimEnd(trimParams);
+                    string RecTypes = Reader.GetString((int)ConnectionsColumns.ReceiveMessageTypes).TrimEnd(trimParams);
 
                     ci.MessageTypesToSend.Clear();
 
-                    if (RecTypes != "")
+                    if (SendTypes != "")
                     {
-                        stringParams = RecTypes.Split(ValueSepArray);
+                        stringParams = SendTypes.Split(ValueSepArray);
                         stringParams = Utils.TrimWhiteOnStringArray(stringParams);
                         ci.MessageTypesToSend.AddRange(stringParams);
                     }
 							
                     ci.MessageTypesToReceive.Clear();
-                    if (SendTypes != "")
+                    if (RecTypes != "")
                     {
-                        stringParams = SendTypes.Split(ValueSepArray);
+                        stringParams = RecTypes.Split(ValueSepArray);
                         stringParams = Utils.TrimWhiteOnStringArray(stringParams);
                         ci.MessageTypesToReceive.AddRange(stringParams);
                     }
