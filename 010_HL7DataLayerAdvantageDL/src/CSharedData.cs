@@ -379,7 +379,7 @@ namespace HL7.DataLayer.AdvantageDL
                 // previous row.
                 string dbServer = "";
                 string dbDatabase = "";
-                string dbPostingName = "";
+                string dbConnectionName = "";
                 int outPortNo = 0;
                 Command.Connection.Open();
                 Reader = Command.ExecuteReader();
@@ -390,7 +390,7 @@ namespace HL7.DataLayer.AdvantageDL
                     if (!Reader.IsDBNull((int)ConnectionsColumns.Database))
                         dbDatabase = Reader.GetString((int)ConnectionsColumns.Database).TrimEnd();
                     if (!Reader.IsDBNull((int)ConnectionsColumns.Connection_Name))
-                        dbPostingName = Reader.GetString((int)ConnectionsColumns.Connection_Name).TrimEnd();
+                        dbConnectionName = Reader.GetString((int)ConnectionsColumns.Connection_Name).TrimEnd();
                     if (!Reader.IsDBNull((int)ConnectionsColumns.TargetPortOut))
                         outPortNo = Reader.GetInt32((int)ConnectionsColumns.TargetPortOut);
                     // A row whose TargetPortOut is NULL is compared using the previous row's port
@@ -398,7 +398,7 @@ namespace HL7.DataLayer.AdvantageDL
                     // row.
                     if (outPortNo == ci.TargetOutputPort)
                     {
-                        OtherServer = "Connection: " + dbPostingName +
+                        OtherServer = "Connection: " + dbConnectionName +
                             ", Server: " + dbServer +
                             ", Database: " + dbDatabase;
                         return true;
