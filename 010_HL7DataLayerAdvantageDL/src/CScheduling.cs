@@ -62,7 +62,7 @@ namespace HL7.DataLayer.AdvantageDL
 			string sResourceCode = "";
 			string sReason = "";
 			DateTime dtStartDate = DateTime.MinValue;
-			int iFacility = 0;
+			int iCaseNumber = 0;
 
 			// Constraints stay off so the appointment row can be added before its resource, reason
 			// and contact columns are filled. They are turned back on only after those columns and
@@ -100,7 +100,7 @@ namespace HL7.DataLayer.AdvantageDL
 						row.Filler_Contact_Person = reader.GetString((int)AppointmentColumns.User_Code);
 
 					if (!reader.IsDBNull((int)AppointmentColumns.Case_Number))
-						iFacility = reader.GetInt32((int)AppointmentColumns.Case_Number);
+						iCaseNumber = reader.GetInt32((int)AppointmentColumns.Case_Number);
 
 					if (!reader.IsDBNull((int)AppointmentColumns.Reason_Code))
 						sReason = reader.GetString((int)AppointmentColumns.Reason_Code);
@@ -163,9 +163,9 @@ namespace HL7.DataLayer.AdvantageDL
 				// Contact details are looked up only when a case number is present. The location
 				// is set even when the address lookup finds nothing, in which case phone and
 				// address stay empty.
-				if (iFacility != 0)
+				if (iCaseNumber != 0)
 				{
-					string sFacility = GetFacilityCode(iFacility);
+					string sFacility = GetFacilityCode(iCaseNumber);
 					if (sFacility != "")
 					{
 						GetAddressInfo(sFacility, out sPhone, out sAddress);
