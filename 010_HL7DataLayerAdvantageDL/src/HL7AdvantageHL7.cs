@@ -61,9 +61,9 @@ namespace HL7.DataLayer.AdvantageDL
 
 			AdsCommand tempCommand = new AdsCommand();
 
-			bool boolTriggersTableExists = true;
-			bool boolMessagesTableExists = true;
-			bool boolMessageDataTableExists = true;
+			bool boolTriggersTableMissing = true;
+			bool boolMessagesTableMissing = true;
+			bool boolMessageDataTableMissing = true;
 
 			string strConn = "Data Source = \"" + strServer + "\"" + "; User ID = \"" + strUser  + "\"" + "; Password = \"" + strPassword + "\"" + "; TableType = ADT" + "; ServerType = " + strServerType;
 			AdsConnection tempConnection = new AdsConnection(strConn);		
@@ -76,14 +76,14 @@ namespace HL7.DataLayer.AdvantageDL
 				string[] strTableNames = tempConnection.GetTableNames();
 				foreach (string strName in strTableNames)
 				{
-					// The flag names read inverted: a flag stays true while its table is absent
-					// and is set false once the name is found, so true means "create".
+					// A flag stays true while its table is absent and is set false once the
+					// name is found, so true means "create".
 					if (strName == "HL7Trigger")
-						boolTriggersTableExists = false;
+						boolTriggersTableMissing = false;
 					if (strName == "HL7Messages")
-						boolMessagesTableExists = false;
+						boolMessagesTableMissing = false;
 					if (strName == "HL7MessageData")
-						boolMessageDataTableExists = false;
+						boolMessageDataTableMissing = false;
 				}
 			}
 			catch (Exception e)
@@ -97,16 +97,16 @@ namespace HL7.DataLayer.AdvantageDL
 
 			try
 			{
-				#region if (boolTriggersTableExists)
+				#region if (boolTriggersTableMissing)
 				// True here means HL7Trigger was not found on the server; nothing else is created
 				// without it.
-				if (boolTriggersTableExists)
+				if (boolTriggersTableMissing)
 					throw new HL7DBException("Trigger table does not exist.");
 				#endregion
 
 				#region Messages table script
 				string strMessagesTbl;
-				if (boolMessagesTableExists)
+				if (boolMessagesTableMissing)
 				{
 					// A leftover table file not registered with the server is deleted first so the
 					// create script can write a fresh one in its place. The directory comes from
@@ -142,7 +142,7 @@ namespace HL7.DataLayer.AdvantageDL
 				#region Message data table script
 
 				string strMessageData;
-				if (boolMessageDataTableExists)
+				if (boolMessageDataTableMissing)
 				{
 					string strPath = System.IO.Path.GetDirectoryName(Info.Server) + "\\HL7MessageData.adt";
 					FileInfo fi = new FileInfo(strPath);
@@ -221,9 +221,9 @@ namespace HL7.DataLayer.AdvantageDL
 
 			AdsCommand tempCommand = new AdsCommand();
 
-			bool boolConnectionTableExists = true;
-			bool boolActivityTableExists = true;
-			bool boolVersionTableExists = true;
+			bool boolConnectionTableMissing = true;
+			bool boolActivityTableMissing = true;
+			bool boolVersionTableMissing = true;
 
 			// Unlike CreateHL7Tables, the data source here is not quoted, so a server path
 			// containing a semicolon would split the connection string.
@@ -239,11 +239,11 @@ namespace HL7.DataLayer.AdvantageDL
 				foreach (string strName in strTableNames)
 				{
 					if (strName == "HL7Cons")
-						boolConnectionTableExists = false;
+						boolConnectionTableMissing = false;
 					if (strName == "HL7Activity")
-						boolActivityTableExists = false;
+						boolActivityTableMissing = false;
 					if (strName == "HL7Version")
-						boolVersionTableExists = false;
+						boolVersionTableMissing = false;
 				}
 			}
 			catch (Exception e)
@@ -256,10 +256,10 @@ namespace HL7.DataLayer.AdvantageDL
 			}
 
 			#region Initial Create of shared Tables
-			// Same inverted flags as above: true means the table was not listed and must be
+			// Same flags as above: true means the table was not listed and must be
 			// created.
 			string strConnectionsTable;
-			if (boolConnectionTableExists)
+			if (boolConnectionTableMissing)
 			{
 				string strPath = System.IO.Path.GetDirectoryName(Info.Server) + "\\HL7Cons.adt";
 				FileInfo fi = new FileInfo(strPath);
@@ -275,7 +275,7 @@ namespace HL7.DataLayer.AdvantageDL
 			#region Initial create of Audit Table
 
 			string strActivityTable;
-			if (boolActivityTableExists)
+			if (boolActivityTableMissing)
 			{
 				string strPath = System.IO.Path.GetDirectoryName(Info.Server) + "\\HL7Activity.adt";
 				FileInfo fi = new FileInfo(strPath);
@@ -290,7 +290,7 @@ namespace HL7.DataLayer.AdvantageDL
 			#region Initial create of Version table
 
 			string strVersionTable;
-			if (boolVersionTableExists)
+			if (boolVersionTableMissing)
 			{
 				string strPath = System.IO.Path.GetDirectoryName(Info.Server) + "\\HL7Version.adt";
 				FileInfo fi = new FileInfo(strPath);
