@@ -56,10 +56,7 @@ namespace HL7.DataLayer.AdvantageDL
 			string strUser = Info.User;
 			string strPassword = Info.Pass;
 			string strServer = Info.Server;
-			string strCatalog = Info.Catalog;
 			string strServerType = Info.ServerType;
-
-			AdsCommand tempCommand = new AdsCommand();
 
 			bool boolTriggersTableMissing = true;
 			bool boolMessagesTableMissing = true;
@@ -216,10 +213,7 @@ namespace HL7.DataLayer.AdvantageDL
 			string strUser = Info.User;
 			string strPassword = Info.Pass;
 			string strServer = Info.Server;
-			string strCatalog = Info.Catalog;
 			string strServerType = Info.ServerType;
-
-			AdsCommand tempCommand = new AdsCommand();
 
 			bool boolConnectionTableMissing = true;
 			bool boolActivityTableMissing = true;
