@@ -879,7 +879,8 @@ namespace HL7.DataLayer.AdvantageDL
 				command.Connection.Close();
 				command.Dispose();
 			}
-			// Returns false when no case row matched; cp is then left as the caller passed it.
+			// Returns false when no case row matched; cp then keeps what the caller passed, except
+			// that the None and LowestNo options have set its CaseNumber to int.MaxValue.
 			return Found;
 		}
 
