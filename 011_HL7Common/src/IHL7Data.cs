@@ -129,7 +129,7 @@ namespace HL7.Common
 	public enum eTargetSystem
 	{
 		/// <summary>
-		/// Stored per connection as an integer, so append new targets after Generic rather than
+		/// Stored per connection as an integer, so append new targets at the end rather than
 		/// inserting.
 		/// </summary>
 		InstantDx=0,
@@ -282,8 +282,8 @@ namespace HL7.Common
 		int CreateMessage(CMessage Message); //Returns the internal id of the message
 		int CreateBigAssMessage(ArrayList messages); 
 		/// <summary>
-		/// When UpdateStatusOnly is true only the status column is written and the message body is
-		/// left as is.
+		/// When UpdateStatusOnly is true the message body is left as is; the status, transfer and
+		/// error columns are written either way.
 		/// </summary>
 		void UpdateMessage(CMessage Message, bool UpdateStatusOnly);
 	}
