@@ -11,7 +11,7 @@ namespace HL7.DataLayer.SqlServerDL
    public class CReports
    {
       private SqlConnection
-        sqlSharedConnection; // all DB reads and writes use the same SqlConnection
+        sqlPracticeConnection; // all DB reads and writes use the same SqlConnection
 
       // singleton, private constructor, lazy instantiation
       private CReports() { }
@@ -36,7 +36,7 @@ namespace HL7.DataLayer.SqlServerDL
       public void SetConnection(string Con)
       {
          // set the shared connections
-         sqlSharedConnection = new SqlConnection(Con);
+         sqlPracticeConnection = new SqlConnection(Con);
       }
 
       /// <summary>
@@ -75,7 +75,7 @@ namespace HL7.DataLayer.SqlServerDL
          }
          string cmd = sb.ToString();
 
-         SqlCommand cm = new SqlCommand(cmd, sqlSharedConnection);
+         SqlCommand cm = new SqlCommand(cmd, sqlPracticeConnection);
          if (ConName != "")
          {
             cm.Parameters.AddWithValue("@Connection", ConName ?? "");
@@ -94,7 +94,7 @@ namespace HL7.DataLayer.SqlServerDL
          }
          finally
          {
-            // The shared connection is closed after every call, so each count opens and closes it
+            // The connection is closed after every call, so each count opens and closes it
             // and calls cannot overlap on this instance.
             cm.Connection.Close();
          }
@@ -165,7 +165,7 @@ namespace HL7.DataLayer.SqlServerDL
 
          // build the command object and execute it
          string cmd = sb.ToString();
-         SqlCommand cm = new SqlCommand(cmd, sqlSharedConnection);
+         SqlCommand cm = new SqlCommand(cmd, sqlPracticeConnection);
          if (ConName != "")
          {
             cm.Parameters.AddWithValue("@Connection", ConName ?? "");
