@@ -24,10 +24,10 @@ namespace HL7.DataLayer.SqlServerDL
 		private void SetVersion(SqlConnection tempConnection)
 		{
 			// This creates/updates the table containing the HL7Server version
-			string cVer = "";
+			string dbMajor = "";
 			string strSQL = "";
-			string sVer = Assembly.GetExecutingAssembly().GetName().Version.Major.ToString();
-			string iVer = Assembly.GetExecutingAssembly().GetName().Version.Minor.ToString();
+			string sMajor = Assembly.GetExecutingAssembly().GetName().Version.Major.ToString();
+			string sMinor = Assembly.GetExecutingAssembly().GetName().Version.Minor.ToString();
 			bool bInsert = false;
 			bool bUpdate = false;
 
@@ -42,11 +42,11 @@ namespace HL7.DataLayer.SqlServerDL
 				sqlReader = sqlVQuery.ExecuteReader();
 				if (sqlReader.Read())
 				{
-					cVer = sqlReader.GetString(0);
-					string iVer2 = sqlReader.GetString(1);
+					dbMajor = sqlReader.GetString(0);
+					string dbMinor = sqlReader.GetString(1);
 					// Versions are stored and compared as strings, not numbers. Any difference in
 					// either part rewrites both.
-					if ((cVer != sVer) || (iVer2 != iVer))
+					if ((dbMajor != sMajor) || (dbMinor != sMinor))
 					{
 						bUpdate = true;
 					}
@@ -67,13 +67,13 @@ namespace HL7.DataLayer.SqlServerDL
 
 			if (bUpdate)
 			{
-				strSQL = "UPDATE [HL7Version] set MajorVersion='" + sVer + "', MinorVersion='" + iVer + "'";
+				strSQL = "UPDATE [HL7Version] set MajorVersion='" + sMajor + "', MinorVersion='" + sMinor + "'";
 			}
 			else if (bInsert)
 			{
 				// The insert assumes HL7Version has exactly four columns, with the last two stored
 				// as empty strings.
-				strSQL = "INSERT into [HL7Version] values('" + sVer + "', '" + iVer + "', '', '')";
+				strSQL = "INSERT into [HL7Version] values('" + sMajor + "', '" + sMinor + "', '', '')";
 			}
 			else
 				return;
