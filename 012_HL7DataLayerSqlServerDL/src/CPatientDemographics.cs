@@ -73,9 +73,6 @@ namespace HL7.DataLayer.SqlServerDL
 			string PrimAuthCode = "";
 			string SecondAuthCode = "";
 			string TertAuthCode = "";
-			string Pri_Insurance = "";
-			string Sec_Insurance = "";
-			string Ter_Insurance = "";
 			string PlanIDPri = "";
 			string PlanIDSec = "";
 			string PlanIDTer = "";

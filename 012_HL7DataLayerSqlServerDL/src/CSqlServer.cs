@@ -706,8 +706,7 @@ namespace HL7.DataLayer.SqlServerDL
                     int nLen = msg.CompressedMessageData.Length;
                     if (nLen > 2500)
                     {
-                        string sz = msg.CompressedMessageData.Substring(0, 2500);
-                        msg.CompressedMessageData = sz;
+                        msg.CompressedMessageData = msg.CompressedMessageData.Substring(0, 2500);
                     }
 
                     HL7MessageDataRow.Message = msg.CompressedMessageData;
@@ -804,8 +803,7 @@ namespace HL7.DataLayer.SqlServerDL
 				// back to Message.CompressedMessageData.
 				if (nLen > 2500)
 				{
-					string sz = Message.CompressedMessageData.Substring(0, 2500);
-					Message.CompressedMessageData = sz;
+					Message.CompressedMessageData = Message.CompressedMessageData.Substring(0, 2500);
 				}
 
 				HL7MessageDataRow.Message = Message.CompressedMessageData;

@@ -112,9 +112,9 @@ namespace HL7.DataLayer.SqlServerDL
 					exists = true;
 				}       
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
-				string err = e.Message;	// ignore errors
+				// ignore errors
 			}
 			finally 
 			{
@@ -184,8 +184,7 @@ namespace HL7.DataLayer.SqlServerDL
 					}
 					catch (Exception err)
 					{
-						string e = err.Message;
-						HL7Logging.WriteErrorLogFile("Error running Database script: " + e);
+						HL7Logging.WriteErrorLogFile("Error running Database script: " + err.Message);
 					}
 					finally 
 					{
