@@ -79,30 +79,28 @@ namespace HL7.DataLayer.SqlServerDL
 					arow.AppointmentID = AppointmentID;
 					arow.Type = "SINGLE";
 				
-					// These ordinals follow the order of the AppointmentColumns enum names in the
-					// SELECT list. Reordering the enum shifts every GetString and GetInt32 call
-					// here. GetString throws on a database null.
-					arow.Chart_Number = reader.GetString(6);
-                    arow.Comment = reader.GetString(9);
-                    arow.Duration = reader.GetInt32(4);
+					// GetString throws on a database null.
+					arow.Chart_Number = reader.GetString((int)AppointmentColumns.Chart);
+                    arow.Comment = reader.GetString((int)AppointmentColumns.Appointment_Note);
+                    arow.Duration = reader.GetInt32((int)AppointmentColumns.Length);
                     
                     arow.Duration_Units = "min";
-                    arow.Reason = reader.GetString(10);
+                    arow.Reason = reader.GetString((int)AppointmentColumns.Reason);
                     // Single appointments have no end date of their own, so the time of the read
                     // is used.
                     arow.End_Date = DateTime.Now;
-                    arow.Filler_Contact_Person = reader.GetString(11);
-                    DateTime ApptDate = reader.GetDateTime(3);
+                    arow.Filler_Contact_Person = reader.GetString((int)AppointmentColumns.Create_User);
+                    DateTime ApptDate = reader.GetDateTime((int)AppointmentColumns.Appt_Time);
                     // Time is sent as HHmm with two digits each, so 9:05 becomes "0905".
                     string HourString = ApptDate.Hour.ToString("D2");
                     string MinString = ApptDate.Minute.ToString("D2");
                     arow.Time = HourString + MinString;
 					
-					// The date comes from a separate column from the time, which is column 3.
-					AppointmentDate = reader.GetDateTime(2);
+					// The date comes from a separate column from the time.
+					AppointmentDate = reader.GetDateTime((int)AppointmentColumns.Appt_Date);
 					
-					ResID = reader.GetString(7);
-					ResourceKey = reader.GetInt32(1);
+					ResID = reader.GetString((int)AppointmentColumns.Provider);
+					ResourceKey = reader.GetInt32((int)AppointmentColumns.Resource);
 
 					Appointmentds.AppointmentTbl.AddAppointmentTblRow(arow);
 				}
@@ -225,29 +223,27 @@ namespace HL7.DataLayer.SqlServerDL
 					arow.AppointmentID = AppointmentID;
 					arow.Type = "REPEATING";
 				
-					// The ordinals follow RepeatAppointmentColumns, which has a different layout
-					// from AppointmentColumns.
-					arow.Chart_Number = reader.GetString(10);
-                    arow.Comment = reader.GetString(9);
-                    arow.Duration = reader.GetInt32(7);
+					arow.Chart_Number = reader.GetString((int)RepeatAppointmentColumns.Chart_Number);
+                    arow.Comment = reader.GetString((int)RepeatAppointmentColumns.Note);
+                    arow.Duration = reader.GetInt32((int)RepeatAppointmentColumns.Length);
                     
                     arow.Duration_Units = "min";
-                    arow.Reason = reader.GetString(6);
-                    arow.Filler_Contact_Person = reader.GetString(12);
+                    arow.Reason = reader.GetString((int)RepeatAppointmentColumns.Reason);
+                    arow.Filler_Contact_Person = reader.GetString((int)RepeatAppointmentColumns.Create_User);
                     // A null ending date means the series does not end. A fixed far-future date
                     // stands in for it here, while GetRptAppointmentRow uses now plus ten years
                     // instead.
-                    if (!reader.IsDBNull(2)) 
-                        arow.End_Date = reader.GetDateTime(2);
+                    if (!reader.IsDBNull((int)RepeatAppointmentColumns.Ending_Date)) 
+                        arow.End_Date = reader.GetDateTime((int)RepeatAppointmentColumns.Ending_Date);
                     else
                         arow.End_Date = new DateTime(2099,01,01);
-                    DateTime ApptDate = reader.GetDateTime(3);
+                    DateTime ApptDate = reader.GetDateTime((int)RepeatAppointmentColumns.Appointment_Time);
                     string HourString = ApptDate.Hour.ToString("D2");
                     string MinString = ApptDate.Minute.ToString("D2");
                     arow.Time = HourString + MinString;
 					
-					ResID = reader.GetString(11);
-					ResourceKey = reader.GetInt32(8);
+					ResID = reader.GetString((int)RepeatAppointmentColumns.Provider);
+					ResourceKey = reader.GetInt32((int)RepeatAppointmentColumns.Resource);
 
 					Appointmentds.AppointmentTbl.AddAppointmentTblRow(arow);
 				}
@@ -465,12 +461,12 @@ namespace HL7.DataLayer.SqlServerDL
 				
 				while (reader.Read())
 				{
-					int ApptID = reader.GetInt32(0);
-					DateTime Date = reader.GetDateTime(2);
+					int ApptID = reader.GetInt32((int)AppointmentColumns.Unique_ID);
+					DateTime Date = reader.GetDateTime((int)AppointmentColumns.Appt_Date);
 					
-					if (!reader.IsDBNull(3))
+					if (!reader.IsDBNull((int)AppointmentColumns.Appt_Time))
 					{
-						DateTime Time = reader.GetDateTime(3);
+						DateTime Time = reader.GetDateTime((int)AppointmentColumns.Appt_Time);
 
 						if (Date.Date == StartDate.Date && Time.TimeOfDay <= StartTime)
 						{
@@ -526,7 +522,7 @@ namespace HL7.DataLayer.SqlServerDL
 			
 				while (reader.Read())
 				{
-					int ApptID = reader.GetInt32(0);
+					int ApptID = reader.GetInt32((int)RepeatAppointmentColumns.Unique_ID);
 					RptAppointmentIDs.Add(ApptID);
 				}
 			}
@@ -635,18 +631,18 @@ namespace HL7.DataLayer.SqlServerDL
 			
 				if (reader.Read())
 				{
-					rrow.RepeatBasis = reader.GetInt32(4);
-					rrow.Interval = reader.GetInt32(5);
-					rrow.StartingDate = reader.GetDateTime(1);
-					if (!reader.IsDBNull(2))
+					rrow.RepeatBasis = reader.GetInt32((int)RepeatAppointmentColumns.Repeat_Basis);
+					rrow.Interval = reader.GetInt32((int)RepeatAppointmentColumns.Interval);
+					rrow.StartingDate = reader.GetDateTime((int)RepeatAppointmentColumns.Starting_Date);
+					if (!reader.IsDBNull((int)RepeatAppointmentColumns.Ending_Date))
 					{
-						rrow.EndingDate = reader.GetDateTime(2);
+						rrow.EndingDate = reader.GetDateTime((int)RepeatAppointmentColumns.Ending_Date);
 					}
 					else
 					{
 						rrow.EndingDate = DateTime.Now.AddYears(10);
 					}
-					rrow.AppointmentTime = reader.GetDateTime(3);
+					rrow.AppointmentTime = reader.GetDateTime((int)RepeatAppointmentColumns.Appointment_Time);
 					rrow.Unique_ID = RptApptID;
 				}
 				else
@@ -687,7 +683,7 @@ namespace HL7.DataLayer.SqlServerDL
 			cmd.Append(" inner join HL7MessageData d on m.MessageDataID=d.ID ");
 			cmd.Append(" where t.IntID= " + AptID);
 			cmd.Append(" and m.Connection=@ConnectionName ");
-			cmd.Append(" and t.EventType=" + 2);
+			cmd.Append(" and t.EventType=" + (int)eHL7EventType.S12);
 
 			string sqlCmd = cmd.ToString();
 			SqlCommand sqlCommand = new SqlCommand(sqlCmd, this.sqlPracticeConnection);
