@@ -141,12 +141,10 @@ namespace HL7.DataLayer.SqlServerDL
 				sqlReader = sqlQuery.ExecuteReader();
 				while (sqlReader.Read())
 				{
-					// Ordinals 7, 8, 9 and 13 are Server, Database, Connection_Name and
-					// TargetPortOut in ConnectionsColumns, and must change with it.
-					string server = sqlReader.GetString(7);
-					string database = sqlReader.GetString(8);
-					string name = sqlReader.GetString(9);
-					int port = sqlReader.GetInt32(13);
+					string server = sqlReader.GetString((int)ConnectionsColumns.Server);
+					string database = sqlReader.GetString((int)ConnectionsColumns.Database);
+					string name = sqlReader.GetString((int)ConnectionsColumns.Connection_Name);
+					int port = sqlReader.GetInt32((int)ConnectionsColumns.TargetPortOut);
 					if (port == ci.TargetOutputPort)
 					{
 						OtherServer = "Connection: " + name + ", Server: " + server + ", Database: " + database;
