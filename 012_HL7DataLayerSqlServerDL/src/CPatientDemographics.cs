@@ -170,7 +170,7 @@ namespace HL7.DataLayer.SqlServerDL
 						}
 
 						iGuar = dr.GetInt32((int)PatientColumns.Responsible_Is);
-						// A ResponsibleParty value other than 0, 1 or 2 leaves the guarantor
+						// A Responsible_Is value other than 0, 1 or 2 leaves the guarantor
 						// empty, and the guarantor lookup then fails and is logged.
 						switch(iGuar)
 						{
@@ -272,8 +272,6 @@ namespace HL7.DataLayer.SqlServerDL
 				ir.PlanID = PlanIDPri;
 				ir.Group_Number = InsurancePolicyNo1;
 				ir.Group_Name = "";
-				// The policy number set here is overwritten with an empty string by
-				// GetInsuranceRow when the plan is found.
 				ir.Policy_Number = InsurancePolicyNo1;
 				if (GetInsuranceRow(ir))
 				{
