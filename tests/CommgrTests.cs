@@ -532,6 +532,8 @@ namespace HL7.Tests
 			Field<HelpProvider>(main, "helpProvider1").HelpNamespace = "/opt/commgr/HL7Help.chm";
 			Call(main, "smgr_evSetApplicationState", eApplicationState.ConnectionList);
 			Call(main, "ShowHelp");
+			for (int i = 0; i < 50 && (!File.Exists(log) || File.ReadAllLines(log).Length < 1); i++)
+				System.Threading.Thread.Sleep(100);
 			Call(main, "smgr_evSetApplicationState", eApplicationState.ErrorManagement);
 			Call(main, "MainForm_KeyDown", null, new KeyEventArgs(Keys.F1));
 			for (int i = 0; i < 50 && (!File.Exists(log) || File.ReadAllLines(log).Length < 2); i++)
